@@ -1,0 +1,31 @@
+/// <summary>
+/// FTires (6) through Diffuser (24) follow Parts order, offset by six.
+/// </summary>
+public enum HelpUIs {
+    RP,
+    Money,
+    Garage,
+    WindTunnel,
+    Office,
+    Drive,
+    FTires,
+    FSus,
+    Steering,
+    Exhaust,
+    RSus,
+    Electronics,
+    RTies,
+    Cooling,
+    Chassis,
+    FWing,
+    Fluids,
+    Brakes,
+    Gearbox,
+    RWing,
+    ERS,
+    Aerodynamics,
+    Engine,
+    Turbo,
+    Diffuser,
+    Year,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// small is 0, medium is 1, big is 2.
+/// </summary>
+public enum Tickets
+{
+    small,
+    medium,
+    big 
+}
