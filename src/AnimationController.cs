@@ -106,6 +106,8 @@ public class AnimationController : MonoBehaviour {
 
 	public void ToggleGarageUpgradesPanel() {
 		TogglePanel (GarageUpgradesPanelAnimator, GarageUpgradesButtonNormal, GarageUpgradesButtonPressed, CarUpgradesPanelAnimator, CarUpgradesButtonNormal, CarUpgradesButtonPressed);
+		if (TutorialController.Instance.showTutorial && TutorialController.Instance.currentStep == TutorialSteps.ClickGarageButton)
+			TutorialController.Instance.stepDone = true;
 	}
 
 	/// <summary>
@@ -162,10 +164,14 @@ public class AnimationController : MonoBehaviour {
 
 	public void ToggleHireUpgradesPanel() {
 		TogglePanel (HireUpgradesPanelAnimator, HireButtonNormal, HireButtonPressed, OfficeUpgradesPanelAnimator, OfficeButtonNormal, OfficeButtonPressed, SponsorUpgradesPanelAnimator, SponsorsButtonNormal, SponsorsButtonPressed);
+		if (TutorialController.Instance.showTutorial && TutorialController.Instance.currentStep == TutorialSteps.ClickHire)
+			TutorialController.Instance.stepDone = true;
 	}
 
 	public void ToggleSponsorUpgradesPanel() {
 		TogglePanel (SponsorUpgradesPanelAnimator, SponsorsButtonNormal, SponsorsButtonPressed, OfficeUpgradesPanelAnimator, OfficeButtonNormal, OfficeButtonPressed, HireUpgradesPanelAnimator, HireButtonNormal, HireButtonPressed);
+		if (TutorialController.Instance.showTutorial && TutorialController.Instance.currentStep == TutorialSteps.ClickSponsors)
+			TutorialController.Instance.stepDone = true;
 	}
 
 	public void ToggleShopPanel() {

@@ -176,6 +176,9 @@ public class ClickHandle : MonoBehaviour {
                 TutorialController.Instance.currentStep = TutorialSteps.ClickAero;
                 TutorialController.Instance.stepDone = true;
             }
+            // The steps that ask for a tap on a building are named Click and the building.
+            if (TutorialController.Instance.showTutorial && TutorialController.Instance.currentStep.ToString() == "Click" + building)
+                TutorialController.Instance.stepDone = true;
 
             CameraMoveController.Instance.goingUp = false;
             clickedThisBuilding = true;
@@ -188,7 +191,7 @@ public class ClickHandle : MonoBehaviour {
 
             UIController.Instance.ShowHidePanel(building, show: true);
 
-            CameraMoveController.Instance.SetCameraPosition(cameraPosition, cameraRotation);
+            CameraMoveController.Instance.SetCameraPosition(cameraPosition, cameraRotation, canMoveCamera: false);
 
             // The collider is disabled so repeated taps do not reopen; OnCameraUp enables it
             // again.

@@ -29,9 +29,9 @@ public class ClickToShowUI : MonoBehaviour {
                 null,
                 callback,
                 callback,
-                textToWrite: GameController.Instance.everyDayBonusReward * GameController.Instance.resetBonus,
-                adCost: 0,
-                yesButtonText: LanguageController.Instance.INGAME_THANKS);
+                rp: GameController.Instance.everyDayBonusReward * GameController.Instance.resetBonus,
+                money: 0,
+                okText: LanguageController.Instance.INGAME_THANKS);
 
             // Deactivated so the daily bonus can be claimed only once per tap.
             gameObject.SetActive(false);

@@ -11,5 +11,6 @@ public enum GameState
     DriveToPaint,
     DriveFromPaint,
     DriveToDyno,
-    DriveFromDyno
+    DriveFromDyno,
+    PhotoMode
 }

@@ -61,7 +61,7 @@ public class MoneyController : MonoBehaviour
     {
         get
         {
-            return 999999999;
+            return _researchPoints;
         }
         set
         {
@@ -95,7 +95,7 @@ public class MoneyController : MonoBehaviour
     {
         get
         {
-            return 999999999999999999;
+            return _money;
         }
         set
         {

@@ -124,6 +124,7 @@ public class PluginsController : MonoBehaviour
 
     public void RegisterCurrencyEvent(GAResourceFlowType flowType, string currency, float amount, string type, string id)
     {
+        GameAnalytics.NewResourceEvent(flowType, currency, amount, type, id);
     }
 
     /// <summary>

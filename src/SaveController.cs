@@ -85,7 +85,7 @@ public class SaveController : MonoBehaviour
     /// same sc object is overwritten field by field on each call, so anything not copied here keeps
     /// its value from load.
     /// </summary>
-    public void Save(bool auto, bool first)
+    public void Save(bool auto = false, bool first = false)
     {
         if (loadedEverything)
         {

@@ -102,10 +102,12 @@ public class SoundsController : MonoBehaviour
 
     public void PlayTapOnGroundSound()
     {
+        PlaySound(tapOnGroundSound, 1);
     }
 
     public void PlayUIButtonSound()
     {
+        PlaySound(UIButtonSound, 1);
     }
 
     public void PlayClickSound()

@@ -1,5 +1,6 @@
 /// <summary>
-/// Greetings is 0 and End is 37. Inserting a step renumbers every step after it.
+/// Greetings is 0 and End is 37. Inserting a step renumbers every step after it; OpenPartPanel and
+/// ClosePartPanel are other names for existing steps, so they take no number.
 /// </summary>
 public enum TutorialSteps
 {
@@ -40,5 +41,9 @@ public enum TutorialSteps
     Drive,
     DriveEnded,
     TutorialEnded,
-	End
+	End,
+    // The garage's part panel is open from ClickCar (the garage was tapped at ClickGarage) until
+    // LetsSeeYourOffice closes it.
+    OpenPartPanel = ClickCar,
+    ClosePartPanel = LetsSeeYourOffice
 }
