@@ -132,7 +132,8 @@ public static class Host
         string field = args.Substring(dot + 1);
         Component owner = Component(args.Substring(0, dot), field);
         Button button = (Button)owner.GetType().GetField(field).GetValue(owner);
-        button.onClick.Invoke();
+        if (button.gameObject.activeInHierarchy && button.interactable)
+            button.onClick.Invoke();
         Frame();
     }
 

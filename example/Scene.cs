@@ -161,7 +161,11 @@ public static class Scene
         modal.modalPanelObject = Obj("modalPanelObject", modal.gameObject, null, false);
         Fill(modal, modal.modalPanelObject, "separators", "RPPlace", "MoneyPlace");
 
-        Fill(Controller<AnimationController>(root), root);
+        AnimationController animation = Controller<AnimationController>(root);
+        Fill(animation, root);
+        // The panels' clips start hidden.
+        foreach (FieldInfo field in typeof(AnimationController).GetFields().Where(f => f.FieldType == typeof(Animator)))
+            ((Animator)field.GetValue(animation)).SetBool("isHidden", true);
         Controller<SaveController>(root);
         Controller<MoneyController>(root);
         AdController ads = Controller<AdController>(root);
