@@ -159,7 +159,12 @@ public static class Scene
 
         ModalPanelController modal = Controller<ModalPanelController>(root);
         modal.modalPanelObject = Obj("modalPanelObject", modal.gameObject, null, false);
-        Fill(modal, modal.modalPanelObject, "separators", "RPPlace", "MoneyPlace");
+        Fill(modal, modal.modalPanelObject, "separators", "RPPlace", "MoneyPlace", "AdButton");
+        // Each label sits in what hides it: a hidden button or cost hides its text.
+        modal.OKButtonText.transform.SetParent(modal.OKButton.transform);
+        modal.RealMoneyText.transform.SetParent(modal.realMoneyButton.transform);
+        modal.RPText.transform.SetParent(modal.RPPlace.transform);
+        modal.MoneyText.transform.SetParent(modal.MoneyPlace.transform);
 
         AnimationController animation = Controller<AnimationController>(root);
         Fill(animation, root);

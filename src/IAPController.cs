@@ -125,7 +125,16 @@ public class IAPController : MonoBehaviour, IStoreListener
     public void OnPurchaseFailed(Product product, PurchaseFailureReason reason)
     {
         buying = false;
-        ModalPanelController.Instance.Choice(LanguageController.Instance.INGAME_SORRY, string.Format("{0}: {1}", purchase, reason), null, delegate() {
+        StartCoroutine(TellPurchaseFailed(purchase, reason));
+    }
+
+    // The store may answer while the panel that asked for the purchase is still open (the drive's
+    // money offer): the message waits for it to close, or the panel would drop it.
+    private IEnumerator TellPurchaseFailed(ProductID id, PurchaseFailureReason reason)
+    {
+        while (ModalPanelController.Instance.modalPanelObject.activeSelf)
+            yield return null;
+        ModalPanelController.Instance.Choice(LanguageController.Instance.INGAME_SORRY, string.Format("{0}: {1}", id, reason), null, delegate() {
         }, delegate() {
         }, 0, 0, LanguageController.Instance.MODAL_PANEL_OK);
     }

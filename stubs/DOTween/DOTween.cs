@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum Ease { Unset, Linear, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic }
+    public enum Ease { OutQuad, OutCubic }
 
     public abstract class Tween
     {
@@ -21,12 +21,8 @@ namespace DG.Tweening
         {
             switch (ease)
             {
-                case Ease.InQuad: return t * t;
                 case Ease.OutQuad: return t * (2 - t);
-                case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
-                case Ease.InCubic: return t * t * t;
                 case Ease.OutCubic: return 1 - (1 - t) * (1 - t) * (1 - t);
-                case Ease.InOutCubic: return t < 0.5f ? 4 * t * t * t : 1 - 4 * (1 - t) * (1 - t) * (1 - t);
                 default: return t;
             }
         }
@@ -37,13 +33,8 @@ namespace DG.Tweening
     internal class MoveTweener : Tweener
     {
         internal Vector3 from, to;
-        internal bool snapping;
         internal override void Begin() { from = target.position; }
-        internal override void Apply(float t)
-        {
-            Vector3 p = t >= 1 ? to : from + (to - from) * t;
-            target.position = snapping ? new Vector3((float)System.Math.Round(p.x), (float)System.Math.Round(p.y), (float)System.Math.Round(p.z)) : p;
-        }
+        internal override void Apply(float t) { target.position = t >= 1 ? to : from + (to - from) * t; }
     }
 
     internal class RotateTweener : Tweener
@@ -80,9 +71,9 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
-            return DOTween.Add(new MoveTweener { target = target, to = endValue, duration = duration, snapping = snapping });
+            return DOTween.Add(new MoveTweener { target = target, to = endValue, duration = duration });
         }
 
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration)

@@ -6,7 +6,6 @@ namespace UnityEngine
     {
         public float fieldOfView = 60f;
         public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
         // The host may set the screen size.
         public int pixelWidth { get; set; } = 1080;
         public int pixelHeight { get; set; } = 1920;
@@ -40,20 +39,13 @@ namespace UnityEngine
             return new Ray(transform.position + transform.rotation * (v * nearClipPlane), transform.rotation * v);
         }
 
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            return transform.position + transform.rotation * ToView(position, position.z);
-        }
-
         // x, y in pixels; z = depth in front of the camera.
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             Quaternion r = transform.rotation;
             Vector3 d = position - transform.position;
-            float x = Dot(d, r * new Vector3(1, 0, 0)), y = Dot(d, r * new Vector3(0, 1, 0)), z = Dot(d, r * new Vector3(0, 0, 1));
+            float x = Vector3.Dot(d, r * new Vector3(1, 0, 0)), y = Vector3.Dot(d, r * new Vector3(0, 1, 0)), z = Vector3.Dot(d, r * new Vector3(0, 0, 1));
             return new Vector3((x / (z * TanHalf * aspect) + 1f) * 0.5f * pixelWidth, (y / (z * TanHalf) + 1f) * 0.5f * pixelHeight, z);
         }
-
-        private static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
     }
 }

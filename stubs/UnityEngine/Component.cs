@@ -1,6 +1,5 @@
 // Stand-in for Unity's Component, Behaviour and MonoBehaviour (engine: not rebuilt).
 // EngineHost sends the engine messages (Awake, Start, Update, ...) by name; MonoBehaviour runs coroutines.
-using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -13,14 +12,8 @@ namespace UnityEngine
         public GameObject gameObject => go;
         public Transform transform => go.transform;
         public override string name { get => go.name; set => go.name = value; }
-        public string tag { get => go.tag; set => go.tag = value; }
 
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>();
-        public bool CompareTag(string tag) => go.tag == tag;
 
         internal virtual bool IsEnabled => true;
 
@@ -59,7 +52,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled => _enabled && go.activeInHierarchy;
         internal override bool IsEnabled => _enabled;
     }
 
@@ -77,11 +69,6 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.done = true; }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var c in EngineHost.coroutines) if (c.owner == this && c.routine == routine) c.done = true;
-        }
 
         // Stops only coroutines started by name; StartCoroutine(string) is not offered, so there are none.
         public void StopCoroutine(string methodName) { }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's coroutines: Coroutine, YieldInstruction, WaitForSeconds (engine: not rebuilt).
+// Stand-in for Unity's coroutines: Coroutine, WaitForSeconds (engine: not rebuilt).
 // A coroutine runs at once up to its first yield, then resumes after the Updates of a later frame:
 // null waits one frame, WaitForSeconds waits scaled time counted from the yield, an IEnumerator or
 // Coroutine waits until that one ends; anything else waits one frame.
@@ -8,15 +8,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator routine;

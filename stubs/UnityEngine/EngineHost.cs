@@ -69,7 +69,7 @@ namespace UnityEngine
             coroutines.Clear();
             pendingDestroy.Clear();
             Time.Reset();
-            Input.Reset();
+            Input.EndFrame();
             DG.Tweening.DOTween.Reset();
             QuitRequested = false;
         }

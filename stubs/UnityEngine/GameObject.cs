@@ -13,17 +13,13 @@ namespace UnityEngine
         public Transform transform { get; }
         public GameObject gameObject => this;
         public int layer { get; set; }
-        public string tag { get; set; } = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             transform = new Transform(this);
-            this.components.Add(transform);
+            components.Add(transform);
             EngineHost.objects.Add(this);
-            foreach (var t in components) AddComponent(t);
         }
 
         public bool activeSelf => active;
@@ -92,7 +88,7 @@ namespace UnityEngine
         }
 
         // This object, then its children depth-first, active or not.
-        public T GetComponentInChildren<T>(bool includeInactive = false)
+        public T GetComponentInChildren<T>()
         {
             T t = GetComponent<T>();
             if (t != null) return t;
@@ -102,23 +98,6 @@ namespace UnityEngine
                 if (t != null) return t;
             }
             return default;
-        }
-
-        // This object and all below it, active or not.
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            var found = new List<T>(GetComponents<T>());
-            foreach (var child in transform.children) found.AddRange(child.gameObject.GetComponentsInChildren<T>());
-            return found.ToArray();
-        }
-
-        public bool CompareTag(string tag) => this.tag == tag;
-
-        // The first active object with this name.
-        public static GameObject Find(string name)
-        {
-            foreach (var g in EngineHost.objects) if (!g.destroyed && g.name == name && g.activeInHierarchy) return g;
-            return null;
         }
     }
 }

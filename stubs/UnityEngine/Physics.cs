@@ -24,28 +24,20 @@ namespace UnityEngine
         public Vector3 origin { get; set; }
         public Vector3 direction { get; set; }
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float distance) { return origin + direction * distance; }
     }
 
     public struct RaycastHit
     {
         public Collider collider { get; set; }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
         public Vector3 point { get; set; }
-        public float distance { get; set; }
     }
 
     public static class Physics
     {
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
-        {
-            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance);
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
             hitInfo = new RaycastHit();
-            float best = maxDistance;
+            float best = float.PositiveInfinity;
             foreach (var go in EngineHost.AllObjects)
             {
                 if (!go.activeInHierarchy) continue;
@@ -53,7 +45,7 @@ namespace UnityEngine
                 float d;
                 if (box == null || !box.enabled || !Hit(box, ray, out d) || d > best) continue;
                 best = d;
-                hitInfo = new RaycastHit { collider = box, point = ray.GetPoint(d), distance = d };
+                hitInfo = new RaycastHit { collider = box, point = ray.origin + ray.direction * d };
             }
             return hitInfo.collider != null;
         }
@@ -73,7 +65,7 @@ namespace UnityEngine
             distance = 0;
             for (int i = 0; i < 3; i++)
             {
-                float o = Dot(rel, axes[i]) - c[i], dir = Dot(ray.direction, axes[i]);
+                float o = Vector3.Dot(rel, axes[i]) - c[i], dir = Vector3.Dot(ray.direction, axes[i]);
                 if (Abs(dir) < 1e-8f) { if (Abs(o) > half[i]) return false; continue; }
                 float t1 = (-half[i] - o) / dir, t2 = (half[i] - o) / dir;
                 if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
@@ -85,7 +77,6 @@ namespace UnityEngine
             return true;
         }
 
-        private static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
         private static float Abs(float f) { return f < 0 ? -f : f; }
     }
 }

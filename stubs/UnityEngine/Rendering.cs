@@ -26,19 +26,18 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public Material sharedMaterial;
-        public bool enabled = true;
+        private Material _material;
 
         // Like the engine, the first read gives this renderer its own copy of the shared material.
         public Material material
         {
             get
             {
-                if (sharedMaterial == null || sharedMaterial.owner != this)
-                    sharedMaterial = new Material(sharedMaterial ?? new Material()) { owner = this };
-                return sharedMaterial;
+                if (_material == null || _material.owner != this)
+                    _material = new Material(_material ?? new Material()) { owner = this };
+                return _material;
             }
-            set { sharedMaterial = value; }
+            set { _material = value; }
         }
     }
 
@@ -55,9 +54,7 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public float duration { get; } = 1f;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
     }
 
     public class AudioClip : Object { }

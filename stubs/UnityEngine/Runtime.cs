@@ -8,30 +8,23 @@ namespace UnityEngine
     {
         // Scaled game time as a double, so long runs keep WaitForSeconds exact.
         internal static double now;
-        static double unscaledNow;
         static float _timeScale = 1f;
 
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        public static float time => (float)now;
-        public static float unscaledTime => (float)unscaledNow;
-        public static float realtimeSinceStartup => (float)unscaledNow;
         public static int frameCount { get; internal set; }
         // 0 freezes scaled time: deltaTime, WaitForSeconds and tweens.
         public static float timeScale { get => _timeScale; set => _timeScale = value < 0 ? 0 : value; }
 
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt;
             deltaTime = dt * _timeScale;
             now += deltaTime;
-            unscaledNow += dt;
         }
 
         internal static void Reset()
         {
-            now = unscaledNow = 0;
-            deltaTime = unscaledDeltaTime = 0;
+            now = 0;
+            deltaTime = 0;
             frameCount = 0;
             _timeScale = 1f;
         }
@@ -40,18 +33,12 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine("[Log] " + message);
-        public static void LogWarning(object message) => Console.WriteLine("[Warning] " + message);
         public static void LogError(object message) => Console.WriteLine("[Error] " + message);
         public static void LogException(Exception exception) => Console.WriteLine("[Exception] " + exception);
     }
 
-    public enum SystemLanguage
-    {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian,
-        Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean,
-        Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian,
-        Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
-    }
+    // The languages the scripts tell apart by name.
+    public enum SystemLanguage { English, Polish, ChineseSimplified, ChineseTraditional }
 
     public static class Application
     {

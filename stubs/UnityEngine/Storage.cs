@@ -34,10 +34,8 @@ namespace UnityEngine
         }
 
         public static bool HasKey(string key) { return Data.ContainsKey(key); }
-        public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string defaultValue) { string v; return Data.TryGetValue(key, out v) ? v : defaultValue; }
+        public static string GetString(string key) { string v; return Data.TryGetValue(key, out v) ? v : ""; }
         public static void SetString(string key, string value) { Data[key] = value; }
-        public static void DeleteAll() { Data.Clear(); }
 
         public static void Save()
         {
@@ -60,13 +58,8 @@ namespace UnityEngine
         public static T FromJson<T>(string json)
         {
             object obj = Activator.CreateInstance(typeof(T));
-            FromJsonOverwrite(json, obj);
+            using (var doc = JsonDocument.Parse(json)) ReadFields(doc.RootElement, obj);
             return (T)obj;
-        }
-
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            using (var doc = JsonDocument.Parse(json)) ReadFields(doc.RootElement, objectToOverwrite);
         }
 
         private static IEnumerable<FieldInfo> Fields(Type t)

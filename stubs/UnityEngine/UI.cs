@@ -11,7 +11,6 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction> _listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { _listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { _listeners.Remove(call); }
         public void RemoveAllListeners() { _listeners.Clear(); }
         public void Invoke() { foreach (var l in _listeners.ToArray()) l(); }
     }
@@ -20,8 +19,6 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction<T0>> _listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { _listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { _listeners.Remove(call); }
-        public void RemoveAllListeners() { _listeners.Clear(); }
         public void Invoke(T0 arg0) { foreach (var l in _listeners.ToArray()) l(arg0); }
     }
 }
@@ -70,21 +67,13 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float> { }
-        public SliderEvent onValueChanged = new SliderEvent();
         public float minValue = 0f;
         public float maxValue = 1f;
         private float _value;
         public float value
         {
             get { return _value; }
-            set
-            {
-                float v = value < minValue ? minValue : value > maxValue ? maxValue : value;
-                if (_value == v) return;
-                _value = v;
-                onValueChanged.Invoke(v);
-            }
+            set { _value = value < minValue ? minValue : value > maxValue ? maxValue : value; }
         }
     }
 }
