@@ -165,6 +165,7 @@ public static class Scene
         modal.RealMoneyText.transform.SetParent(modal.realMoneyButton.transform);
         modal.RPText.transform.SetParent(modal.RPPlace.transform);
         modal.MoneyText.transform.SetParent(modal.MoneyPlace.transform);
+        modal.OKButtonText.text = "OK";
 
         AnimationController animation = Controller<AnimationController>(root);
         Fill(animation, root);

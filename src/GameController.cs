@@ -409,6 +409,9 @@ public class GameController : MonoBehaviour
 		float waitTime = 2f;
 		float currTime = 0f;
 		bool success = false;
+		// The prize and the goal are this drive's, read before a success raises them.
+		double prize = TutorialController.Instance.showTutorial && TutorialController.Instance.currentStep == TutorialSteps.DriveEnded 
+							? TutorialDrivePrize : DrivePrize;
 		// Strictly greater than the goal counts as success. The score is then clamped so the drain
 		// animation below starts from the goal.
 		if (currentDriveScore > DriveGoal)
@@ -416,13 +419,13 @@ public class GameController : MonoBehaviour
 			success = true;
 			AnimationController.Instance.SetScoreTextAnimationValues(false, true);
 			PluginsController.Instance.LogProgress("DRIVE_SUCCESSFUL");
+			currentDriveScore = DriveGoal;
 			// The tutorial drive does not count toward noOfSuccessfulDrives, so it does not raise
 			// later costs and goals.
 			if (!TutorialController.Instance.showTutorial || TutorialController.Instance.currentStep != TutorialSteps.DriveEnded)
 				noOfSuccessfulDrives++;
 			else
 				TutorialController.Instance.driveSucceeded = success;
-			currentDriveScore = DriveGoal;
 		}
 		else
 		{
@@ -434,8 +437,6 @@ public class GameController : MonoBehaviour
 			TutorialController.Instance.stepDone = true;
 
 		double startScore = currentDriveScore;
-		double prize = TutorialController.Instance.showTutorial && TutorialController.Instance.currentStep == TutorialSteps.DriveEnded 
-							? TutorialDrivePrize : DrivePrize;
 		while (waitTime > currTime)
 		{
 			// Drains the score and fills the prize over waitTime seconds. The values are set

@@ -54,8 +54,8 @@ public class DriveTests
 
         string printed = Console("wait 40");
         Assert.Equal(GameState.None, Game.gameState);
-        // The first commit prices the prize after counting the success: 658K offered, 658K * 1.88 paid.
-        Assert.Equal("1.23M", Play.Shown("ResearchPointsText"));
+        // The prize offered for this drive is the one paid, not the next drive's.
+        Assert.Equal("658K", Play.Shown("ResearchPointsText"));
         Assert.Equal(1, Game.noOfSuccessfulDrives);
         Assert.Equal(new Vector3(0, 0, -12), Car.transform.position);
         Assert.True(Cam.IsCameraUp && Cam.canMove);
@@ -65,7 +65,7 @@ public class DriveTests
         Assert.InRange(Game.ghostCarPositions.Values.Max(), RaceLength - 0.1f, RaceLength + 0.1f);
         // The save posts the research points' total too.
         Assert.Contains("score " + (long)StatsController.Instance.Stats.totalRPEarned + " posted to LEADERBOARD_TOTAL_RESEARCH_POINTS", Console("pause"));
-        Assert.True(StatsController.Instance.Stats.totalRPEarned > 1e6);
+        Assert.True(StatsController.Instance.Stats.totalRPEarned > 6e5);
     }
 
     [Fact]

@@ -10,8 +10,7 @@ public class InterfaceTests
     static ModalPanelController Modal => ModalPanelController.Instance;
 
     /// <summary>
-    /// A run whose save earns 1 RP and 1 money a second with 1% kept while away; the save is
-    /// then dated the given minutes back.
+    /// A save that earns 1 RP and 1 money a second, 1% of it while away (the office's level).
     /// </summary>
     static string SaveAway(int tickets)
     {
@@ -24,6 +23,9 @@ public class InterfaceTests
         return save;
     }
 
+    /// <summary>
+    /// Dates the save the given minutes back, as if the player had been away that long.
+    /// </summary>
     static void Age(int minutes)
     {
         SaveClass sc = JsonUtility.FromJson<SaveClass>(PlayerPrefs.GetString("sc".EncryptDecrypt()).EncryptDecrypt());
@@ -103,6 +105,11 @@ public class InterfaceTests
         Play.Do("call GameController.Drive");
         Assert.Null(Play.Shown("DriveOfferText"));
         Assert.Equal((GameState.DriveToRace, 0d), (GameController.Instance.gameState, Money.money));
+        // In the race, a second without a tap shows the hands; the race's end hides them.
+        Play.Do("wait 15");
+        Assert.Equal((GameState.Race, "TAP!"), (GameController.Instance.gameState, Play.Shown("DrivingHands")));
+        Play.Do("wait 60");
+        Assert.Null(Play.Shown("DrivingHands"));
     }
 
     [Fact]
@@ -125,6 +132,11 @@ public class InterfaceTests
         Assert.True(GameController.Instance.ratedGame);
         Assert.Null(Play.Shown("RateOfferText"));
 
+        Play.Do("call UIController.DismissResetBonusOffer");
+        Assert.False(GameController.Instance.showingResetBonus);
+        Assert.Null(Play.Shown("ResetBonusText"));
+        Play.Do("wait 245");
+        Assert.NotNull(Play.Shown("ResetBonusText"));
         Play.Do("call UIController.ClaimResetBonus", "wait 1");
         Assert.Null(Play.Shown("ResetBonusText"));
         Assert.Equal("ARE YOU SURE?", Play.Shown("title"));
@@ -133,7 +145,7 @@ public class InterfaceTests
     }
 
     [Fact]
-    public void TheYearResetPlaysItsExplosionAndStarts2017()
+    public void TheYearResetGoesThroughItsExplosionTo2017()
     {
         Play.StartWithoutTutorial();
         State.Gearbox.Level = 1;
@@ -178,6 +190,7 @@ public class InterfaceTests
             Assert.Equal(("HERE'S YOUR REWARD:", "12"), (Play.Shown("question"), Play.Shown("RPText")));
             Assert.Equal(0, TicketsController.Instance.NumberOfTicketsLeft);
             Assert.False(GameController.Instance.AdFromStart);
+            Assert.Null(Play.Shown("LoadingAdPanel"));
             Play.Do("press ModalPanelController.OKButton", "pause");
         }
     }

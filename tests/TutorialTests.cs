@@ -67,11 +67,10 @@ public class TutorialTests
     }
 
     [Fact]
-    public void BeforeItsStepsTheTutorialOffersNoDriveNorAdAndKeepsTheCameraInTheGarage()
+    public void TheTutorialOffersNoAdAndKeepsTheCameraInTheGarageUntilItRaisesIt()
     {
         Play.Start();
         Play.Do("wait 130");
-        Assert.Null(Play.Shown("DriveOfferText"));
         Assert.Null(Play.Shown("AdRewardText"));
 
         Play.Do(Next, "tap Garage", "wait 1", "tap Car", "back", "back", "wait 1");
@@ -103,7 +102,7 @@ public class TutorialTests
     }
 
     [Fact]
-    public void TheGarageAndOfficeRewardsAreGivenOnceAndTheSaveResumesAtTheStepWithThePickUpText()
+    public void TheRewardsAreGivenOnceAndASaveResumesAtItsStepWithThePickUpTextAndNoDriveYet()
     {
         string save = Play.NewSaveFolder();
         Play.Start(save);
@@ -115,15 +114,19 @@ public class TutorialTests
         Play.Do("wait 1");
         Assert.Equal(100, m.researchPoints);
 
-        T.currentStep = TutorialSteps.UpgradedGarage;
+        // Past the first level the balance is topped up at each level until the second car.
+        m.researchPoints = StateController.Instance.Garage.CurrentCost;
+        Play.Do(Times(20, "call UIController.BuyBuilding 0"));
         Play.Do("wait 1");
+        Assert.Equal(TutorialSteps.UpgradedGarage, T.currentStep);
         Assert.Equal(StateController.Instance.Office.CurrentCost, m.researchPoints);
         m.researchPoints = 0;
         Play.Do("pause");
 
         Play.Start(save);
-        Play.Do("wait 1");
+        Play.Do("wait 70");
         Assert.Equal(0, MoneyController.Instance.researchPoints);
+        Assert.Null(Play.Shown("DriveOfferText"));
         Assert.Equal(L.TUTORIAL_LETS_PICK_UP + " / " + L.TUTORIAL_UPGRADED_GARAGE, Play.Shown("bodyText"));
     }
 
