@@ -47,7 +47,8 @@ public class TutorialTests
         See(L.TUTORIAL_LETS_SEE_SHOP, "tap Shop", "wait 1");
         See(L.TUTORIAL_SHOP_DESCRIPTION, Next, "wait 1");
         See(L.TUTORIAL_EXITED_SHOP, Next);
-        See(L.TUTORIAL_UPGRADE_GARAGE, "tap Garage", "wait 1");
+        See(L.TUTORIAL_UPGRADE_GARAGE, "tap Garage", "wait 1", "call AnimationController.ToggleGarageUpgradesPanel");
+        Assert.False(AnimationController.Instance.GarageUpgradesPanelAnimator.GetBool("isHidden"));
         // The tutorial tops the balance up to each level on the way to the second car.
         See(L.TUTORIAL_UPGRADE_GARAGE_2, Times(20, "call UIController.BuyBuilding 0").Append("wait 2").ToArray());
         Assert.True(StateController.Instance.HaveTwoCars);
@@ -67,11 +68,12 @@ public class TutorialTests
     }
 
     [Fact]
-    public void TheTutorialOffersNoAdAndKeepsTheCameraInTheGarageUntilItRaisesIt()
+    public void TheTutorialOffersNoAdOpensNoPanelOutsideAndKeepsTheCameraInTheGarageUntilItRaisesIt()
     {
         Play.Start();
-        Play.Do("wait 130");
+        Play.Do("wait 130", "call AnimationController.ToggleGarageUpgradesPanel");
         Assert.Null(Play.Shown("AdRewardText"));
+        Assert.True(AnimationController.Instance.GarageUpgradesPanelAnimator.GetBool("isHidden"));
 
         Play.Do(Next, "tap Garage", "wait 1", "tap Car", "back", "back", "wait 1");
         Assert.True(CameraMoveController.Instance.IsCameraDown);
@@ -131,7 +133,7 @@ public class TutorialTests
     }
 
     [Fact]
-    public void ASaveInsideABuildingResumesAtTheTapThatEntersIt()
+    public void ASaveInsideABuildingOrTheDriveResumesAtTheActionThatLeadsThere()
     {
         string save = Play.NewSaveFolder();
         Play.Start(save);
@@ -141,5 +143,10 @@ public class TutorialTests
         Assert.Equal(L.TUTORIAL_LETS_PICK_UP + " / " + L.TUTORIAL_CLICK_GARAGE, Play.Shown("bodyText"));
         Play.Do("tap Garage", "wait 1");
         Assert.Equal(L.TUTORIAL_CLICK_CAR, Play.Shown("bodyText"));
+
+        T.currentStep = TutorialSteps.Drive;
+        Play.Do("pause");
+        Play.Start(save);
+        Assert.Equal(L.TUTORIAL_LETS_PICK_UP + " / " + L.TUTORIAL_OFFERED_DRIVE, Play.Shown("bodyText"));
     }
 }
