@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -17,20 +16,6 @@ public class DriveTests
     static GameController Game => GameController.Instance;
     static CarMoveController Car => CarMoveController.Instance;
     static CameraMoveController Cam => CameraMoveController.Instance;
-
-    /// <summary>
-    /// Runs the actions and returns what the game printed on the console meanwhile (the SDK
-    /// stand-ins print there).
-    /// </summary>
-    static string Console(params string[] actions)
-    {
-        StringWriter printed = new StringWriter();
-        TextWriter old = System.Console.Out;
-        System.Console.SetOut(printed);
-        try { Play.Do(actions); }
-        finally { System.Console.SetOut(old); }
-        return printed.ToString();
-    }
 
     static void StartWithDriveMoney()
     {
@@ -52,7 +37,7 @@ public class DriveTests
         Play.Do("tap Car", "tap Car");
         Assert.Equal("You scored 400K / 200K!", Play.Shown("DriveScoreText"));
 
-        string printed = Console("wait 40");
+        string printed = Play.Printed("wait 40");
         Assert.Equal(GameState.None, Game.gameState);
         // The prize offered for this drive is the one paid, not the next drive's.
         Assert.Equal("658K", Play.Shown("ResearchPointsText"));
@@ -64,7 +49,7 @@ public class DriveTests
         Assert.Contains("score " + Math.Round(Game.trackRecord * 1000d) + " posted to LEADERBOARD_LAP_RECORDS", printed);
         Assert.InRange(Game.ghostCarPositions.Values.Max(), RaceLength - 0.1f, RaceLength + 0.1f);
         // The save posts the research points' total too.
-        Assert.Contains("score " + (long)StatsController.Instance.Stats.totalRPEarned + " posted to LEADERBOARD_TOTAL_RESEARCH_POINTS", Console("pause"));
+        Assert.Contains("score " + (long)StatsController.Instance.Stats.totalRPEarned + " posted to LEADERBOARD_TOTAL_RESEARCH_POINTS", Play.Printed("pause"));
         Assert.True(StatsController.Instance.Stats.totalRPEarned > 6e5);
     }
 
@@ -93,7 +78,7 @@ public class DriveTests
         Assert.True(Game.ghostCar.activeSelf);
         Assert.InRange((Game.ghostCar.transform.position - Car.transform.position).magnitude, 0f, 1f);
 
-        string printed = Console("wait 40");
+        string printed = Play.Printed("wait 40");
         Assert.Equal(GameState.None, Game.gameState);
         Assert.Equal(record, Game.trackRecord);
         Assert.Same(ghost, Game.ghostCarPositions);

@@ -7,17 +7,6 @@ public class EconomyTests
     static StateController State => StateController.Instance;
     static MoneyController Money => MoneyController.Instance;
 
-    /// <summary>
-    /// Rewrites a stored save slot, as if it had been written at another time or rate.
-    /// </summary>
-    static void EditSlot(string key, Action<SaveClass> edit)
-    {
-        SaveClass sc = JsonUtility.FromJson<SaveClass>(PlayerPrefs.GetString(key.EncryptDecrypt()).EncryptDecrypt());
-        edit(sc);
-        PlayerPrefs.SetString(key.EncryptDecrypt(), JsonUtility.ToJson(sc).EncryptDecrypt());
-        PlayerPrefs.Save();
-    }
-
     [Fact]
     public void BuyPartButtonBuysTheFrontTiresAt450ResearchPointsAndResearchPerSecondRises()
     {
@@ -130,7 +119,7 @@ public class EconomyTests
         SaveController.Instance.Save();
         Money.researchPoints = 300;
         SaveController.Instance.Save(true, true);
-        EditSlot("sc", sc => sc.DateString = DateTime.Now.AddMinutes(-5).ToString());
+        Play.EditSave("sc", sc => sc.DateString = DateTime.Now.AddMinutes(-5).ToString());
 
         Play.Start(save);
         Assert.Equal("300", Play.Shown("ResearchPointsText"));
@@ -145,7 +134,7 @@ public class EconomyTests
         Play.Do("call UIController.BuyPart 0", "call UIController.BuyPart 0");
         State.Office.Level = 150;
         Play.Do("pause");
-        EditSlot("sc", sc => sc.DateString = DateTime.Now.AddHours(-30).ToString());
+        Play.EditSave("sc", sc => sc.DateString = DateTime.Now.AddHours(-30).ToString());
 
         Play.Start(save);
         Assert.Equal(24 * 3600 * 2, GameController.Instance.StartRPReward);

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -28,10 +27,7 @@ public class InterfaceTests
     /// </summary>
     static void Age(int minutes)
     {
-        SaveClass sc = JsonUtility.FromJson<SaveClass>(PlayerPrefs.GetString("sc".EncryptDecrypt()).EncryptDecrypt());
-        sc.DateString = DateTime.Now.AddMinutes(-minutes).ToString();
-        PlayerPrefs.SetString("sc".EncryptDecrypt(), JsonUtility.ToJson(sc).EncryptDecrypt());
-        PlayerPrefs.Save();
+        Play.EditSave("sc", sc => sc.DateString = DateTime.Now.AddMinutes(-minutes).ToString());
     }
 
     [Fact]
@@ -124,11 +120,7 @@ public class InterfaceTests
         Assert.Equal("Great to have you on the team!", Play.Shown("RateOfferText"));
         Assert.Equal("Reset for a bonus: x1.2", Play.Shown("ResetBonusText"));
 
-        StringWriter log = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(log);
-        try { Play.Do("call UIController.RateGame"); } finally { Console.SetOut(console); }
-        Assert.Contains("OpenURL market://", log.ToString());
+        Assert.Contains("OpenURL market://", Play.Printed("call UIController.RateGame"));
         Assert.True(GameController.Instance.ratedGame);
         Assert.Null(Play.Shown("RateOfferText"));
 

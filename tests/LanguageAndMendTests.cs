@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using GameDevWare.Serialization;
 using UnityEngine;
@@ -64,7 +63,7 @@ public class LanguageAndMendTests
         string offered = Play.Shown("AdRewardText");
         Assert.NotNull(offered);
         double before = MoneyController.Instance.researchPoints;
-        string log = Printed(() => Play.Do("call UIController.WatchAd"));
+        string log = Play.Printed("call UIController.WatchAd");
         double reward = MoneyController.Instance.researchPoints - before;
         Assert.True(reward > 0);
         Assert.Equal(offered, reward.ToGoodString(true));
@@ -77,7 +76,7 @@ public class LanguageAndMendTests
         Play.Do("wait 130");
         Assert.Equal("Tickets left: 1", Play.Shown("TicketsText"));
         before = MoneyController.Instance.researchPoints;
-        log = Printed(() => Play.Do("call UIController.WatchAd"));
+        log = Play.Printed("call UIController.WatchAd");
         Assert.True(MoneyController.Instance.researchPoints > before);
         Assert.DoesNotContain("rewarded video played", log);
         Assert.Equal(0, TicketsController.Instance.NumberOfTicketsLeft);
@@ -91,12 +90,12 @@ public class LanguageAndMendTests
         MoneyController.Instance.researchPoints = 1000;
         StateController.Instance.Office.Level = 50;
         Play.Do("call UIController.BuyPart 0");
-        string log = Printed(() => Play.Do("pause"));
+        string log = Play.Printed("pause");
         string[] reminders = log.Split('\n').Where(l => l.StartsWith("[Notifications] in ")).ToArray();
         Assert.Equal(new[] { "4h:", "23h:", "72h:" }, reminders.Select(l => l.Split(' ')[2]));
         // Away time counts for a day at most.
         Assert.Equal(new[] { "7.2K", "41.4K", "43.2K" }, reminders.Select(l => l.Split("You have ")[1].Split(' ')[0]));
-        Assert.Contains("[Notifications] 3 cancelled", Printed(() => Play.Do("resume")));
+        Assert.Contains("[Notifications] 3 cancelled", Play.Printed("resume"));
     }
 
     [Fact]
@@ -170,21 +169,7 @@ public class LanguageAndMendTests
     {
         Play.Do("pause");
         foreach (string slot in new[] { "sc", "scAuto", "scAuto2" }.Where(s => PlayerPrefs.HasKey(s.EncryptDecrypt())))
-        {
-            SaveClass sc = JsonUtility.FromJson<SaveClass>(PlayerPrefs.GetString(slot.EncryptDecrypt()).EncryptDecrypt());
-            sc.DateString = DateTime.Now.AddDays(-days).ToString();
-            PlayerPrefs.SetString(slot.EncryptDecrypt(), JsonUtility.ToJson(sc).EncryptDecrypt());
-        }
-        PlayerPrefs.Save();
+            Play.EditSave(slot, sc => sc.DateString = DateTime.Now.AddDays(-days).ToString());
         Play.Start(save);
-    }
-
-    static string Printed(Action act)
-    {
-        TextWriter old = System.Console.Out;
-        StringWriter log = new StringWriter();
-        System.Console.SetOut(log);
-        try { act(); } finally { System.Console.SetOut(old); }
-        return log.ToString();
     }
 }

@@ -55,6 +55,31 @@ public static class Play
     }
 
     /// <summary>
+    /// Carries out the player's actions and returns what the game printed meanwhile (the SDK
+    /// stand-ins print there).
+    /// </summary>
+    public static string Printed(params string[] lines)
+    {
+        StringWriter printed = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(printed);
+        try { Do(lines); }
+        finally { Console.SetOut(console); }
+        return printed.ToString();
+    }
+
+    /// <summary>
+    /// Rewrites a stored save slot, as if it had been written at another time or rate.
+    /// </summary>
+    public static void EditSave(string slot, Action<SaveClass> edit)
+    {
+        SaveClass sc = JsonUtility.FromJson<SaveClass>(PlayerPrefs.GetString(slot.EncryptDecrypt()).EncryptDecrypt());
+        edit(sc);
+        PlayerPrefs.SetString(slot.EncryptDecrypt(), JsonUtility.ToJson(sc).EncryptDecrypt());
+        PlayerPrefs.Save();
+    }
+
+    /// <summary>
     /// The text the player sees on the named object, or null when it isn't shown.
     /// </summary>
     public static string Shown(string name)

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine.Purchasing;
 using Xunit;
 
@@ -60,18 +59,15 @@ public class ShopTests
         Assert.True(mps > 0);
         Assert.True(GameController.Instance.DriveCost > 0);
 
-        TextWriter console = Console.Out;
-        StringWriter printed = new StringWriter();
-        Console.SetOut(printed);
         UnityPurchasing.TestPays = true;
         try
         {
-            Play.Do("call IAPController.BuyProduct 2");
+            string printed = Play.Printed("call IAPController.BuyProduct 2");
             Assert.True(iap.BoughtPaintAndDyno && iap.BoughtPaint && iap.BoughtDyno);
             Assert.Equal(1, s.PaintGarage.Level);
             Assert.Equal(1, s.Dyno.Level);
-            Assert.Contains("[Appodeal] banner hidden", printed.ToString());
-            Assert.Contains("[GameAnalytics] business event USD 99 NonConsumable paintAndDyno Shop", printed.ToString());
+            Assert.Contains("[Appodeal] banner hidden", printed);
+            Assert.Contains("[GameAnalytics] business event USD 99 NonConsumable paintAndDyno Shop", printed);
 
             Play.Do("call IAPController.BuyProduct 4");
             Assert.Equal(0, GameController.Instance.DriveCost);
@@ -100,7 +96,6 @@ public class ShopTests
         finally
         {
             UnityPurchasing.TestPays = false;
-            Console.SetOut(console);
         }
 
         Play.Start(save);
