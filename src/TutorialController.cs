@@ -189,13 +189,12 @@ public class TutorialController : MonoBehaviour
 
     private static bool TopUp(Building building)
     {
-        MoneyController m = MoneyController.Instance;
-        if ((building.CostInRP ? m.researchPoints : m.money) >= building.CurrentCost)
+        if (building.CanBeBought)
             return false;
         if (building.CostInRP)
-            m.researchPoints = building.CurrentCost;
+            MoneyController.Instance.researchPoints = building.CurrentCost;
         else
-            m.money = building.CurrentCost;
+            MoneyController.Instance.money = building.CurrentCost;
         return true;
     }
 
