@@ -27,7 +27,21 @@ public static class Host
         if (words.Length == 0)
             return true;
         string rest = words.Length > 1 ? words[1].Trim() : "";
-        switch (words[0])
+        try
+        {
+            Act(words[0], rest, line, output);
+        }
+        catch (Exception e) when (!(e is TargetInvocationException))
+        {
+            // A mistyped object, member or number: the line is answered and the game goes on.
+            output.WriteLine("? " + line);
+        }
+        return !EngineHost.QuitRequested;
+    }
+
+    static void Act(string action, string rest, string line, TextWriter output)
+    {
+        switch (action)
         {
             case "tap": Tap(Find(rest)); break;
             case "call": Call(rest); break;
@@ -41,7 +55,6 @@ public static class Host
             case "screen": Screen(output); break;
             default: output.WriteLine("? " + line); break;
         }
-        return !EngineHost.QuitRequested;
     }
 
     public static GameObject Find(string name)
@@ -115,7 +128,12 @@ public static class Host
         Component target = Component(parts[0].Substring(0, dot), methodName);
         MethodInfo method = target.GetType().GetMethods().First(m => m.Name == methodName && m.GetParameters().Length == (parts.Length > 1 ? 1 : 0));
         object[] values = parts.Length > 1 ? new[] { Convert(parts[1], method.GetParameters()[0].ParameterType) } : new object[0];
-        method.Invoke(target, values);
+        // A slider's call is the slider moved to that value.
+        Slider slider = EngineHost.AllObjects.Select(g => g.GetComponent<Slider>()).FirstOrDefault(s => s != null && s.onValueChanged.Calls(target, methodName));
+        if (slider != null)
+            slider.value = (float)values[0];
+        else
+            method.Invoke(target, values);
         Frame();
     }
 
@@ -138,7 +156,8 @@ public static class Host
     }
 
     /// <summary>
-    /// What the player sees: every active text, with its object's name.
+    /// What the player sees: every active text and slider, with its object's name, and where the
+    /// main camera stands.
     /// </summary>
     public static void Screen(TextWriter output)
     {
@@ -147,7 +166,11 @@ public static class Host
             Text text = g.GetComponent<Text>();
             if (text != null && !string.IsNullOrEmpty(text.text))
                 output.WriteLine("{0}: {1}", g.name, text.text.Replace("\n", " / "));
+            Slider slider = g.GetComponent<Slider>();
+            if (slider != null)
+                output.WriteLine("{0}: {1}", g.name, slider.value.ToString(CultureInfo.InvariantCulture));
         }
+        output.WriteLine("{0}: {1}", Camera.main.name, Camera.main.transform.position);
         output.WriteLine("--");
     }
 }

@@ -185,6 +185,9 @@ public static class Scene
         Fill(particles, particles.gameObject);
         SoundsController sounds = Controller<SoundsController>(root);
         Fill(sounds, sounds.gameObject);
+        sounds.soundsSlider.onValueChanged.AddListener(sounds.SoundSliderHandle);
+        sounds.musicSlider.onValueChanged.AddListener(sounds.MusicSliderHandle);
+        Controller<OpenURL>(root).URL = "https://example.com/";
         Controller<PluginsController>(root);
         LanguageController language = Controller<LanguageController>(root);
         Fill(language, language.gameObject);

@@ -20,6 +20,8 @@ namespace UnityEngine.Events
         private readonly List<UnityAction<T0>> _listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { _listeners.Add(call); }
         public void Invoke(T0 arg0) { foreach (var l in _listeners.ToArray()) l(arg0); }
+        // Not engine API: whether the event calls that method of that object (the host moves the slider a call names).
+        public bool Calls(object target, string method) { return _listeners.Exists(l => l.Target == target && l.Method.Name == method); }
     }
 }
 
@@ -67,13 +69,21 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
+        public class SliderEvent : UnityEvent<float> { }
+        public SliderEvent onValueChanged = new SliderEvent();
         public float minValue = 0f;
         public float maxValue = 1f;
         private float _value;
         public float value
         {
             get { return _value; }
-            set { _value = value < minValue ? minValue : value > maxValue ? maxValue : value; }
+            set
+            {
+                float next = value < minValue ? minValue : value > maxValue ? maxValue : value;
+                if (_value == next) return;
+                _value = next;
+                onValueChanged.Invoke(next);
+            }
         }
     }
 }
