@@ -114,6 +114,7 @@ public class AdController : MonoBehaviour, IRewardedVideoAdListener {
 			StartCoroutine (ShowVideoAdCoroutine ());
 		} else {
 			TicketsController.Instance.NumberOfTicketsLeft--;
+			waitingForAd = false;
 			GiveReward ();
 		}
 		showingAdOffer = false;

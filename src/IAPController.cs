@@ -250,6 +250,15 @@ public class IAPController : MonoBehaviour, IStoreListener
         StartCoroutine(WaitForBuyOffer());
     }
 
+    /// <summary>
+    /// The offered product's text, in the current language.
+    /// </summary>
+    public void WriteBuyOfferText()
+    {
+        LanguageController lc = LanguageController.Instance;
+        buyOfferText.text = new[] { lc.INGAME_BUY_OFFER_1_NEW, lc.INGAME_BUY_OFFER_1, lc.INGAME_BUY_OFFER_2, lc.INGAME_BUY_OFFER_3, lc.INGAME_BUY_OFFER_4 }[Array.IndexOf(offerProducts, offeredProduct)];
+    }
+
     private IEnumerator WaitForBuyOffer()
     {
         while (true)
@@ -264,8 +273,7 @@ public class IAPController : MonoBehaviour, IStoreListener
             int offer = shownFirstOffer ? UnityEngine.Random.Range(0, offerProducts.Length) : 0;
             shownFirstOffer = true;
             offeredProduct = offerProducts[offer];
-            LanguageController lc = LanguageController.Instance;
-            buyOfferText.text = new[] { lc.INGAME_BUY_OFFER_1_NEW, lc.INGAME_BUY_OFFER_1, lc.INGAME_BUY_OFFER_2, lc.INGAME_BUY_OFFER_3, lc.INGAME_BUY_OFFER_4 }[offer];
+            WriteBuyOfferText();
             UIController.Instance.SlideBuyOffer(true);
             ShowingBuyOffer = true;
             while (ShowingBuyOffer)

@@ -81,10 +81,15 @@ public class StateController : MonoBehaviour {
         AllSponsors = new List<Sponsor> { S1, S2, S3, S4, S5, S6, S7, S8, S9, S10, S11, S12, S13, S14, S15, S16, S17, S18, S19, S20 };
     }
 
+    /// <summary>
+    /// Also shows each part's model for its loaded level.
+    /// </summary>
     public void CreateAllCarParts() {
         AllCarParts = new List<Part> {
             FTires, FSuspension, Steering, Exhaust, RSuspension, Electronics, RTires, Cooling, Chasis,
             FWing, Fluids, Brakes, Gearbox, RWing, ERS, Aerodynamics, Engine, Turbo, Diffuser };
+        foreach (Part part in AllCarParts)
+            CarModelController.Instance.ChangeModel(part, true);
     }
 
     /// <summary>

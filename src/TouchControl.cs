@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// Turns the player's touches into the game's input events: a touch start and a tap with the
 /// object under the finger (null when nothing is there), drags, swipes, pinches and the back key.
-/// A tap on the car outside a race earns research points.
+/// A tap on the car outside a race earns research points. While the modal panel is open only the
+/// back key passes.
 /// </summary>
 public class TouchControl : MonoBehaviour
 {
@@ -42,6 +43,9 @@ public class TouchControl : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape) && OnBackButtonPressed != null)
             OnBackButtonPressed();
+        // The open modal panel covers the screen: a touch lands on it, not on the scene.
+        if (ModalPanelController.Instance.modalPanelObject.activeSelf)
+            return;
 
         if (Input.touchCount == 2)
         {

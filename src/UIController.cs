@@ -66,6 +66,8 @@ public class UIController : MonoBehaviour {
     public Text DrivePrizeText;
     public Image ProgressBarFill;
     public GameObject DrivingHands;
+    // This drive's goal: a win raises GameController.DriveGoal for the next drive.
+    private double driveGoal;
 
     public GameObject LoadingAdPanel;
 
@@ -97,10 +99,10 @@ public class UIController : MonoBehaviour {
 
         if (DrivePanel.activeSelf) {
             GameController g = GameController.Instance;
-            DriveScoreText.text = string.Format(L.INGAME_YOU_SCORED, g.currentDriveScore.ToGoodString(true) + " / " + g.DriveGoal.ToGoodString(true));
+            DriveScoreText.text = string.Format(L.INGAME_YOU_SCORED, g.currentDriveScore.ToGoodString(true) + " / " + driveGoal.ToGoodString(true));
             DriveTimeText.text = g.driveElapsed.ToString("0.00") + " s";
             DrivePrizeText.text = "+" + g.currentDrivePrize.ToGoodString(true) + " " + L.INGAME_RESEARCH_POINTS;
-            ProgressBarFill.fillAmount = (float)Math.Min(1, g.currentDriveScore / g.DriveGoal);
+            ProgressBarFill.fillAmount = (float)Math.Min(1, g.currentDriveScore / driveGoal);
         }
     }
 
@@ -155,8 +157,8 @@ public class UIController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Redraws every list and the open panel. Also runs from LanguageController before any save
-    /// is loaded, when there is nothing to draw yet.
+    /// Redraws every list, the open panel and the offers shown. Also runs from LanguageController
+    /// before any save is loaded, when there is nothing to draw yet.
     /// </summary>
     public void UpdateEverything() {
         if (StateController.Instance == null || StateController.Instance.Garage == null)
@@ -180,6 +182,17 @@ public class UIController : MonoBehaviour {
             SetPanel(shownBuilding.Value, true);
         if (QuestUIController.Instance.questWidget.activeSelf)
             QuestUIController.Instance.ActivateQuest(true);
+        // The offers on screen are written again, as after a language switch.
+        if (AdOfferPanel.activeSelf)
+            SlideAdOffer(true);
+        if (BuyOfferPanel.activeSelf)
+            IAPController.Instance.WriteBuyOfferText();
+        if (RateOfferPanel.activeSelf)
+            SlideRateOffer(true);
+        if (ResetBonusOfferPanel.activeSelf)
+            SlideResetBonusOfferOut(true);
+        if (DriveOfferPanel.activeSelf)
+            SlideDriveOffer(true);
     }
 
     public void UpdateParts() {
@@ -214,7 +227,8 @@ public class UIController : MonoBehaviour {
     }
 
     private string BuildingLine(Building b) {
-        string line = BuildingName(b.Type) + "  " + Lvl(b.Level) + "  " + Cost(b.CurrentCost, b.CostInRP);
+        // The paint shop is bought once: then its line shows no cost.
+        string line = BuildingName(b.Type) + "  " + Lvl(b.Level) + (b.Type == Buildings.Paint && b.Level > 0 ? "" : "  " + Cost(b.CurrentCost, b.CostInRP));
         switch (b.Type) {
             case Buildings.Garage:
                 return line + "  " + string.Format(L.UPGRADEPANELS_CURRENT_PT, StateController.Instance.Garage.CurrentRPPT.ToGoodString(true));
@@ -404,6 +418,8 @@ public class UIController : MonoBehaviour {
     }
 
     public void DrivePanelSetActive(bool active) {
+        if (active)
+            driveGoal = GameController.Instance.DriveGoal;
         DrivePanel.SetActive(active);
     }
 
@@ -415,7 +431,7 @@ public class UIController : MonoBehaviour {
 
     /// <summary>
     /// fromAd: a video's reward, paid here. Otherwise what was earned while away, paid by the
-    /// panel's buttons (ShowEarnedPointsFromStartAd): OK takes it, the ad button doubles it.
+    /// panel's buttons (ShowEarnedPointsFromStartAd): OK (and back) takes it, the ad button doubles it.
     /// Under a minute away the amounts and the ad button are hidden.
     /// </summary>
     public void ShowEarnedPoints(double rp, double money, bool fromAd, bool showAmount = true) {
@@ -436,7 +452,7 @@ public class UIController : MonoBehaviour {
         int tickets = TicketsController.Instance.NumberOfTicketsLeft;
         modal.Choice(L.INGAME_WELCOME_BACK, showAmount ? L.INGAME_YOU_EARNED_WHILE_GONE
             + (tickets > 0 ? " " + string.Format(L.TICKETS_OFFER_PANEL_REMAINING, tickets) : "") : "",
-            null, null, GameController.Instance.CancelAdReward, showAmount ? rp : 0, showAmount ? money : 0,
+            null, GameController.Instance.CancelAdReward, GameController.Instance.CancelAdReward, showAmount ? rp : 0, showAmount ? money : 0,
             null, -1, null, 0.99f, showAmount);
     }
 

@@ -37,7 +37,13 @@ public class DriveTests
         Play.Do("tap Car", "tap Car");
         Assert.Equal("You scored 400K / 200K!", Play.Shown("DriveScoreText"));
 
-        string printed = Play.Printed("wait 40");
+        string printed = "";
+        while (Game.gameState == GameState.Race)
+            printed += Play.Printed("wait 0.5");
+        // While the won score drains into the prize, the panel keeps this drive's goal.
+        printed += Play.Printed("wait 2");
+        Assert.EndsWith(" / 200K!", Play.Shown("DriveScoreText"));
+        printed += Play.Printed("wait 40");
         Assert.Equal(GameState.None, Game.gameState);
         // The prize offered for this drive is the one paid, not the next drive's.
         Assert.Equal("658K", Play.Shown("ResearchPointsText"));
@@ -100,7 +106,7 @@ public class DriveTests
         Play.Start(save);
         TutorialController.Instance.showTutorial = false;
 
-        Play.Do("tap Paint", "wait 6");
+        Play.Do("press ModalPanelController.OKButton", "tap Paint", "wait 6");
         Assert.Equal(GameState.PhotoMode, Game.gameState);
         Assert.Equal(new Vector3(0, 0, 18), Car.transform.position);
         float heading = Car.transform.eulerAngles.y;

@@ -94,6 +94,7 @@ public class EconomyTests
         Play.Do("tap Car", "wait 1", "call UIController.BuyBuilding 0", "call UIController.BuySponsor 0", "call UIController.BuyBuilding 2");
         for (int i = 0; i < 5; i++)
             Play.Do("call UIController.BuyPart 0");
+        State.RTires.Level = 10;
         Play.Do("call UIController.HirePerson 0", "wait 2", "pause");
         string rp = Play.Shown("ResearchPointsText"), money = Play.Shown("MoneyText");
         Stats stats = StatsController.Instance.Stats;
@@ -103,6 +104,8 @@ public class EconomyTests
         Assert.Equal(rp, Play.Shown("ResearchPointsText"));
         Assert.Equal(money, Play.Shown("MoneyText"));
         Assert.True(Host.Find("Garage Model 2").activeSelf);
+        // Each part shows the model of its loaded level.
+        Assert.Equal("Models/F1/Materials/Tire Model 2", CarModelController.Instance.RearRightTiresModelR.GetComponent<MeshRenderer>().material.name);
         Assert.True(State.CanDriveToDyno);
         Stats loaded = StatsController.Instance.Stats;
         Assert.Equal((1, 2), (loaded.tapsOnCar, loaded.noOfGameStarts));

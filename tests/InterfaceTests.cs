@@ -154,7 +154,8 @@ public class InterfaceTests
         Assert.Equal(("WELCOME BACK!", "WHILE YOU WERE AWAY, YOUR TEAM EARNED:", "6"), (Play.Shown("title"), Play.Shown("question"), Play.Shown("RPText")));
         Assert.True(Modal.AdButton.gameObject.activeSelf && Modal.MoneyPlace.activeSelf);
         double rp = Money.researchPoints, money = Money.money;
-        Play.Do("press ModalPanelController.OKButton");
+        // Back takes it, as OK does.
+        Play.Do("back");
         Assert.InRange(Money.researchPoints - rp, 6, 6.1);
         Assert.InRange(Money.money - money, 6, 6.1);
         rp = Money.researchPoints;

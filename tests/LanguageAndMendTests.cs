@@ -80,6 +80,9 @@ public class LanguageAndMendTests
         Assert.True(MoneyController.Instance.researchPoints > before);
         Assert.DoesNotContain("rewarded video played", log);
         Assert.Equal(0, TicketsController.Instance.NumberOfTicketsLeft);
+        // After a ticket the offers go on, as after a video.
+        Play.Do("press ModalPanelController.OKButton", "wait 130");
+        Assert.NotNull(Play.Shown("AdRewardText"));
     }
 
     [Fact]
@@ -134,6 +137,10 @@ public class LanguageAndMendTests
         Play.StartWithoutTutorial();
         string save = PlayerPrefs.Folder;
         StartSavedDaysAgo(save, 1);
+        // Behind the welcome-back panel a tap reaches no scene object: the bonus waits.
+        Play.Do("tap everyDayBonus", "tap Car");
+        Assert.True(Host.Find("everyDayBonus").activeSelf);
+        Assert.Equal(0, StatsController.Instance.Stats.tapsOnCar);
         Play.Do("press ModalPanelController.OKButton", "tap everyDayBonus");
         Assert.Equal("YOU'RE BACK FOR DAY 2 IN A ROW! HERE'S YOUR DAILY BONUS.", Play.Shown("question"));
         Assert.Equal("1M", Play.Shown("RPText"));

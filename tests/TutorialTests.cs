@@ -141,7 +141,7 @@ public class TutorialTests
 
         Play.Start(save);
         Assert.Equal(L.TUTORIAL_LETS_PICK_UP + " / " + L.TUTORIAL_CLICK_GARAGE, Play.Shown("bodyText"));
-        Play.Do("tap Garage", "wait 1");
+        Play.Do("press ModalPanelController.OKButton", "tap Garage", "wait 1");
         Assert.Equal(L.TUTORIAL_CLICK_CAR, Play.Shown("bodyText"));
 
         T.currentStep = TutorialSteps.Drive;
