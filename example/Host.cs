@@ -29,17 +29,18 @@ public static class Host
         string rest = words.Length > 1 ? words[1].Trim() : "";
         try
         {
-            Act(words[0], rest, line, output);
+            Act(words[0], rest, output);
         }
         catch (Exception e) when (!(e is TargetInvocationException))
         {
-            // A mistyped object, member or number: the line is answered and the game goes on.
+            // An unknown action or a mistyped object, member or number: the line is answered and
+            // the game goes on.
             output.WriteLine("? " + line);
         }
         return !EngineHost.QuitRequested;
     }
 
-    static void Act(string action, string rest, string line, TextWriter output)
+    static void Act(string action, string rest, TextWriter output)
     {
         switch (action)
         {
@@ -53,7 +54,7 @@ public static class Host
             case "swipe": Swipe(rest); break;
             case "pinch": Pinch(float.Parse(rest, CultureInfo.InvariantCulture)); break;
             case "screen": Screen(output); break;
-            default: output.WriteLine("? " + line); break;
+            default: throw new ArgumentException("no action " + action);
         }
     }
 
