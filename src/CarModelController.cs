@@ -326,8 +326,8 @@ public class CarModelController : MonoBehaviour
         Vector3 rAmount = Vector3.one;
         Vector3 lAmount = Vector3.one;
         // Negative, so for front tires the left one moves x -50 and the right one moves x +50,
-        // pushing both outward. Suspension goes y +50, and the rear suspension and rear wing go y
-        // +75 (-1.5 × -50).
+        // pushing both outward. Suspension and the body go y +50, and the rear suspension and rear
+        // wing go y +75 (-1.5 × -50).
         int moveAmount = -50;
 
 
@@ -367,14 +367,19 @@ public class CarModelController : MonoBehaviour
                 l = RearWingModelR;
                 rAmount = new Vector3(0, -1.5f * moveAmount, 0);
                 break;
+            case Parts.Aerodynamics:
+                r = BodyModelR;
+                l = BodyModelR;
+                rAmount = new Vector3(0, -moveAmount, 0);
+                break;
         }
 
         // Away adds the offset and return subtracts it, so the part ends where it started as long
         // as each tween finishes before the next one begins.
         r.transform.DOMove(r.transform.position + (away ? rAmount : -rAmount), partMoveTime);
 
-        // The wings use a single object for both r and l, so it moves only once and lAmount is
-        // never applied.
+        // The wings and the body use a single object for both r and l, so it moves only once and
+        // lAmount is never applied.
         if (r != l)
         { l.transform.DOMove(l.transform.position + (away ? lAmount : -lAmount), partMoveTime); }
     }

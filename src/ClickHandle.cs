@@ -203,7 +203,8 @@ public class ClickHandle : MonoBehaviour {
 
     /// <summary>
     /// Fading back in is blocked while the tutorial locks the camera; fadingOut stops a repeated
-    /// fade in the same direction.
+    /// fade in the same direction and ends a running fade once one in the other direction begins,
+    /// as StopCoroutine by name stops none started from an enumerator.
     /// </summary>
     private IEnumerator Fade(bool fadeOut) {
         if (!fadeOut && !TutorialController.Instance.canMoveCamera) {
@@ -215,7 +216,7 @@ public class ClickHandle : MonoBehaviour {
             float target = fadeOut ? alpha : 1;
             // Lerp only approaches the target, so the loop stops within 0.01 of it, judged by the
             // first material.
-            while (Math.Abs(target - objectsMaterialToFade[0].GetFloat("_Opacity")) > 0.01f) {
+            while (fadingOut == fadeOut && Math.Abs(target - objectsMaterialToFade[0].GetFloat("_Opacity")) > 0.01f) {
                 foreach (Material mat in objectsMaterialToFade)
                     mat.SetFloat("_Opacity", Mathf.Lerp(mat.GetFloat("_Opacity"), target, Time.deltaTime * fadeDuration * 8f));
                 yield return null;

@@ -188,8 +188,8 @@ public class GameController : MonoBehaviour
         get
         {
             float wait = 1f;
-            // Early offers in a player's first session come four times sooner, until the first
-            // offer has been shown.
+            // As with the ad offers, the first session and every offer after the first wait the
+            // full time; a later session's first offer comes four times sooner.
             if (StatsController.Instance.Stats.noOfGameStarts == 1 || showedFirstOffer)
                 wait = UnityEngine.Random.Range(minDriveOfferWait, maxDriveOfferWait);
             else
@@ -557,7 +557,7 @@ public class GameController : MonoBehaviour
 			yield return new WaitForSeconds(wait);
 			// The rate offer needs 10,000,000 total RP earned and must not appear during a drive.
 			while (StatsController.Instance.Stats.totalRPEarned < 10000000f || 
-					(gameState == GameState.Race || gameState == GameState.DriveToRace || gameState == GameState.DriveFromRace))
+					(gameState == GameState.Race || gameState == GameState.DriveToRace || gameState == GameState.CountdownToRace || gameState == GameState.DriveFromRace))
 			{
 				yield return null;
 			}

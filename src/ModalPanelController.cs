@@ -63,16 +63,17 @@ public class ModalPanelController : MonoBehaviour
 
 
         // Listeners are replaced only when an action is given; a null action keeps the old
-        // listeners but hides the button below.
+        // listeners but hides the button below. The no button's are cleared either way, as back
+        // clicks it while hidden.
         if (yesEvent != null)
         {
             yesButton.onClick.RemoveAllListeners();
             yesButton.onClick.AddListener(yesEvent);
             yesButton.onClick.AddListener(ClosePanel);
         }
+        noButton.onClick.RemoveAllListeners();
         if (noEvent != null)
         {
-            noButton.onClick.RemoveAllListeners();
             noButton.onClick.AddListener(noEvent);
             noButton.onClick.AddListener(ClosePanel);
         }
@@ -123,8 +124,8 @@ public class ModalPanelController : MonoBehaviour
 
     void OnBackButtonPressed()
     {
-        // Back acts as a click on no, which runs the no action and closes the panel only if no
-        // listeners were attached.
+        // Back acts as a click on no, which runs the no action and closes the panel; a prompt
+        // with no no action ignores it.
         if (modalPanelObject.activeSelf)
             noButton.onClick.Invoke();
     }
