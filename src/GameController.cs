@@ -188,9 +188,9 @@ public class GameController : MonoBehaviour
         get
         {
             float wait = 1f;
-            // As with the ad offers, the first session and every offer after the first wait the
-            // full time; a later session's first offer comes four times sooner.
-            if (StatsController.Instance.Stats.noOfGameStarts == 1 || showedFirstOffer)
+            // Early offers in a player's first session come four times sooner, until the first
+            // offer has been shown.
+            if (StatsController.Instance.Stats.noOfGameStarts != 1 || showedFirstOffer)
                 wait = UnityEngine.Random.Range(minDriveOfferWait, maxDriveOfferWait);
             else
                 wait = UnityEngine.Random.Range(minDriveOfferWait / 4f, maxDriveOfferWait / 4f);

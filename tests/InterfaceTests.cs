@@ -94,9 +94,10 @@ public class InterfaceTests
         State.Garage.Level = 20;
         Money.researchPoints = 1e6;
         Money.money = 3000;
-        Play.Do("call UIController.BuyBuilding 4", "wait 29");
+        Play.Do("call UIController.BuyBuilding 4", "wait 7");
         Assert.Null(Play.Shown("DriveOfferText"));
-        Play.Do("wait 32");
+        // A first session's first offer comes four times sooner: 7.5 to 15 seconds, not 30 to 60.
+        Play.Do("wait 9");
         Assert.Equal("Drive  Cost: 3K Money  +658K Research points", Play.Shown("DriveOfferText"));
         Play.Do("call GameController.Drive");
         Assert.Null(Play.Shown("DriveOfferText"));
