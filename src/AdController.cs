@@ -130,7 +130,7 @@ public class AdController : MonoBehaviour, IRewardedVideoAdListener {
 		Appodeal.show(128);
 	}
 
-	IEnumerator WaitASecond() {
+	IEnumerator ClearShowingAdAfterDelay() {
 		yield return new WaitForSeconds (3f);
 		showingAd = false;
 	}
@@ -146,7 +146,7 @@ public class AdController : MonoBehaviour, IRewardedVideoAdListener {
 			UIController.Instance.ShowEarnedPointsFromStartAd (true);
 		// showingAd clears three seconds after payout, so a failed-load callback in that window
 		// still shows the no-ad panel.
-		StartCoroutine (WaitASecond ());
+		StartCoroutine (ClearShowingAdAfterDelay ());
 		WaitForNewAd ();
 	}
 

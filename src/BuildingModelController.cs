@@ -33,7 +33,7 @@ public class BuildingModelController : MonoBehaviour {
 	public bool modelChanging = false;
 
 	GameObject[] buildingsToChange;
-	int number;
+	int modelIndex;
 	Buildings buildingType;
 
 	void Start() {
@@ -58,7 +58,7 @@ public class BuildingModelController : MonoBehaviour {
 		// The half-second delay lets the particles and sound start before the model swaps.
 		yield return new WaitForSeconds (0.5f);
 		// now is true here so turnOnOff swaps models rather than raising the camera again.
-		turnOnOff (buildingsToChange, number, true, buildingType);
+		turnOnOff (buildingsToChange, modelIndex, true, buildingType);
 		modelChanging = false;
 		CameraMoveController.Instance.canMove = true;
 		OnBuildingShown ();
@@ -70,22 +70,22 @@ public class BuildingModelController : MonoBehaviour {
 		if(custom || (!custom && building.IsThreshold ())) {
 			if (!custom)
 				modelChanging = true;
-			GameObject[] array = new GameObject[1];
+			GameObject[] models = new GameObject[1];
 			switch (building.Type) {
 				case Buildings.Garage:
-					array = garages;
+					models = garages;
 					break;
 				case Buildings.Paint:
-					array = paintGarages;
+					models = paintGarages;
 					break;
 				case Buildings.Dyno:
-					array = dynoGarages;
+					models = dynoGarages;
 					break;
 				case Buildings.Aero:
-					array = windTunnels;
+					models = windTunnels;
 					break;
 				case Buildings.Office:
-					array = offices;
+					models = offices;
 					break;
 				case Buildings.Shop:
 
@@ -94,27 +94,27 @@ public class BuildingModelController : MonoBehaviour {
 					break;
 			}
 			// Model numbers start at 1 and array indices at 0, so model 3 turns on element 2.
-			turnOnOff (array, building.GetModelNumber() - 1, custom, building.Type);
+			turnOnOff (models, building.GetModelNumber() - 1, custom, building.Type);
 		}
 	}
 
 	/// <summary>
-	/// With now true, only the element at index on stays active; otherwise the change is stored and
-	/// the camera goes up, and OnCameraUp finishes it.
+	/// With now true, only the element at activeIndex stays active; otherwise the change is stored
+	/// and the camera goes up, and OnCameraUp finishes it.
 	/// </summary>
-	void turnOnOff(GameObject[] buildings, int on, bool now, Buildings building) {
+	void turnOnOff(GameObject[] buildings, int activeIndex, bool now, Buildings building) {
 		if (now) {
 			for (int i = 0; i < buildings.Length; i++) {
-				buildings[i].SetActive (i == on);
+				buildings[i].SetActive (i == activeIndex);
 				// Past the first garage model, the left garage is shown as well.
-				if (building == Buildings.Garage && on > 0)
+				if (building == Buildings.Garage && activeIndex > 0)
 					garageLeft.SetActive (true);
 			}
 		} else {
 			CameraMoveController.Instance.GoUp ();
 			buildingsToChange = buildings;
 			buildingType = building;
-			number = on;
+			modelIndex = activeIndex;
 		}
 	}
 

@@ -289,8 +289,8 @@ public class CameraMoveController : MonoBehaviour
                 }
                 // With b = c = lastDelta this yields the full delta at t = 0 and zero at t = d. At
                 // half of d it yields 0.25 of the delta, because 0.5 * (0.5 - 2) + 1 = 0.25.
-                var currentPosition = EaseOut(idleSmoothingCurrentTime, lastDelta, lastDelta, idleSmoothingTime);
-                TranslateIgnoreRotation(currentPosition);
+                var easedDelta = EaseOut(idleSmoothingCurrentTime, lastDelta, lastDelta, idleSmoothingTime);
+                TranslateIgnoreRotation(easedDelta);
             }
         }
     }

@@ -321,10 +321,10 @@ public class CarModelController : MonoBehaviour
 
     private void movePartOnChange(Parts part, bool away)
     {
-        GameObject r = FrontLeftTiresModelR;
-        GameObject l = FrontLeftTiresModelR;
-        Vector3 rAmount = Vector3.one;
-        Vector3 lAmount = Vector3.one;
+        GameObject firstPart = FrontLeftTiresModelR;
+        GameObject secondPart = FrontLeftTiresModelR;
+        Vector3 firstOffset = Vector3.one;
+        Vector3 secondOffset = Vector3.one;
         // Negative, so for front tires the left one moves x -50 and the right one moves x +50,
         // pushing both outward. Suspension and the body go y +50, and the rear suspension and rear
         // wing go y +75 (-1.5 × -50).
@@ -334,54 +334,54 @@ public class CarModelController : MonoBehaviour
         switch (part)
         {
             case Parts.FrontTires:
-                r = FrontLeftTiresModelR;
-                l = FrontRightTiresModelR;
-                rAmount = new Vector3(moveAmount, 0, 0);
-                lAmount = new Vector3(-moveAmount, 0, 0);
+                firstPart = FrontLeftTiresModelR;
+                secondPart = FrontRightTiresModelR;
+                firstOffset = new Vector3(moveAmount, 0, 0);
+                secondOffset = new Vector3(-moveAmount, 0, 0);
                 break;
             case Parts.FrontSuspension:
-                r = FrontLeftSuspensionModelR;
-                l = FrontRightSuspensionModelR;
-                rAmount = new Vector3(0, -moveAmount, 0);
-                lAmount = new Vector3(0, -moveAmount, 0);
+                firstPart = FrontLeftSuspensionModelR;
+                secondPart = FrontRightSuspensionModelR;
+                firstOffset = new Vector3(0, -moveAmount, 0);
+                secondOffset = new Vector3(0, -moveAmount, 0);
                 break;
             case Parts.RearSuspension:
-                r = RearLeftSuspensionModelR;
-                l = RearRightSuspensionModelR;
-                rAmount = new Vector3(0, -1.5f * moveAmount, 0);
-                lAmount = new Vector3(0, -1.5f * moveAmount, 0);
+                firstPart = RearLeftSuspensionModelR;
+                secondPart = RearRightSuspensionModelR;
+                firstOffset = new Vector3(0, -1.5f * moveAmount, 0);
+                secondOffset = new Vector3(0, -1.5f * moveAmount, 0);
                 break;
             case Parts.RearTires:
-                r = RearLeftTiresModelR;
-                l = RearRightTiresModelR;
-                rAmount = new Vector3(moveAmount, 0, 0);
-                lAmount = new Vector3(-moveAmount, 0, 0);
+                firstPart = RearLeftTiresModelR;
+                secondPart = RearRightTiresModelR;
+                firstOffset = new Vector3(moveAmount, 0, 0);
+                secondOffset = new Vector3(-moveAmount, 0, 0);
                 break;
             case Parts.FrontWing:
-                r = FrontWingModelR;
-                l = FrontWingModelR;
-                rAmount = new Vector3(0, 0, -moveAmount);
+                firstPart = FrontWingModelR;
+                secondPart = FrontWingModelR;
+                firstOffset = new Vector3(0, 0, -moveAmount);
                 break;
             case Parts.RearWing:
-                r = RearWingModelR;
-                l = RearWingModelR;
-                rAmount = new Vector3(0, -1.5f * moveAmount, 0);
+                firstPart = RearWingModelR;
+                secondPart = RearWingModelR;
+                firstOffset = new Vector3(0, -1.5f * moveAmount, 0);
                 break;
             case Parts.Aerodynamics:
-                r = BodyModelR;
-                l = BodyModelR;
-                rAmount = new Vector3(0, -moveAmount, 0);
+                firstPart = BodyModelR;
+                secondPart = BodyModelR;
+                firstOffset = new Vector3(0, -moveAmount, 0);
                 break;
         }
 
         // Away adds the offset and return subtracts it, so the part ends where it started as long
         // as each tween finishes before the next one begins.
-        r.transform.DOMove(r.transform.position + (away ? rAmount : -rAmount), partMoveTime);
+        firstPart.transform.DOMove(firstPart.transform.position + (away ? firstOffset : -firstOffset), partMoveTime);
 
-        // The wings and the body use a single object for both r and l, so it moves only once and
-        // lAmount is never applied.
-        if (r != l)
-        { l.transform.DOMove(l.transform.position + (away ? lAmount : -lAmount), partMoveTime); }
+        // The wings and the body use a single object for both firstPart and secondPart, so it moves
+        // only once and secondOffset is never applied.
+        if (firstPart != secondPart)
+        { secondPart.transform.DOMove(secondPart.transform.position + (away ? secondOffset : -secondOffset), partMoveTime); }
     }
 
     /// <summary>

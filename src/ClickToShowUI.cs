@@ -25,7 +25,7 @@ public class ClickToShowUI : MonoBehaviour {
 
             ModalPanelController.Instance.Choice(
                 LanguageController.Instance.INGAME_WELCOME_AGAIN,
-                string.Format(LanguageController.Instance.INGAME_ITS_ANOHTER_DAY, GameController.Instance.noOfDaysInARow),
+                string.Format(LanguageController.Instance.INGAME_ITS_ANOTHER_DAY, GameController.Instance.noOfDaysInARow),
                 null,
                 callback,
                 callback,

@@ -606,7 +606,7 @@ public class GameController : MonoBehaviour
 		StartCoroutine(OfferRateGame());
 
 		if (StateController.Instance.paintJobNumber == 4 && UnityEngine.Random.value < 0.1f)
-			StartCoroutine(BrakeOndaCar());
+			StartCoroutine(BreakOndaCar());
 
 		AdController.Instance.CheckIfBought();
 	}
@@ -702,11 +702,11 @@ public class GameController : MonoBehaviour
 		}
 	}
 
-	public void SpinRollers(float s)
+	public void SpinRollers(float speed)
 	{
 		int dia = 4;
 		// Turns the rollers by speed over the value dia times 180 degrees per second.
-		Vector3 rot = new Vector3(s * Time.deltaTime / dia * 180f, 0, 0);
+		Vector3 rot = new Vector3(speed * Time.deltaTime / dia * 180f, 0, 0);
 		foreach(GameObject o in rollers)
 		{
 			o.transform.Rotate(rot);
@@ -830,7 +830,7 @@ public class GameController : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.2f);
 		string text = string.Empty;
-		string OKButtonText = LanguageController.Instance.INGAME_GIVE_ME_BONS;
+		string OKButtonText = LanguageController.Instance.INGAME_GIVE_ME_BONUS;
 		if(!resetYear)
 		{
 			// A single bonus under 1.01 means no part is bought yet, so the message says no bonus
@@ -887,7 +887,7 @@ public class GameController : MonoBehaviour
 		PluginsController.Instance.RegisterReset();
 	}
 
-	private IEnumerator BrakeOndaCar()
+	private IEnumerator BreakOndaCar()
 	{
 		yield return new WaitForSeconds(70f);
 

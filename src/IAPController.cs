@@ -237,7 +237,7 @@ public class IAPController : MonoBehaviour, IStoreListener
         for (int i = 0; i < MoneyToBuy.Length; i++)
             MoneyToBuy[i] = perSecond * 3600 * moneyPackHours[i];
         for (int i = 0; i < moneyAmountTexts.Length; i++)
-            moneyAmountTexts[i].text = string.Format(LanguageController.Instance.MONEY_OFFER_PANEL_AMMOUNT, MoneyToBuy[i].ToGoodString());
+            moneyAmountTexts[i].text = string.Format(LanguageController.Instance.MONEY_OFFER_PANEL_AMOUNT, MoneyToBuy[i].ToGoodString());
     }
 
     /// <summary>

@@ -163,7 +163,7 @@ public class LanguageController : MonoBehaviour
     [HideInInspector]
     public string INGAME_AD_REWARD;
     [HideInInspector]
-    public string INGAME_ITS_ANOHTER_DAY;
+    public string INGAME_ITS_ANOTHER_DAY;
     [HideInInspector]
     public string INGAME_BUY_OFFER_1;
     [HideInInspector]
@@ -195,7 +195,7 @@ public class LanguageController : MonoBehaviour
     [HideInInspector]
     public string INGAME_ARE_YOU_SURE_TO_RESET_NO_BONUS;
     [HideInInspector]
-    public string INGAME_GIVE_ME_BONS;
+    public string INGAME_GIVE_ME_BONUS;
     [HideInInspector]
     public string INGAME_RESEARCH_POINTS;
     [HideInInspector]
@@ -259,7 +259,7 @@ public class LanguageController : MonoBehaviour
 
     //+ $ BONUS
     [HideInInspector]
-    public string MONEY_OFFER_PANEL_AMMOUNT;
+    public string MONEY_OFFER_PANEL_AMOUNT;
     [HideInInspector]
     public string NOTIFY_TITLE1;
     [HideInInspector]
@@ -427,38 +427,38 @@ public class LanguageController : MonoBehaviour
             {
                 // The code comes either from the Inspector setting or from the device culture that
                 // SmartLocalization reports as supported.
-                string getSystemLanguage = (startWithDefaultLanguage) ? defaultLanguage : LanguageManager.Instance.GetDeviceCultureIfSupported().languageCode;
+                string languageCode = (startWithDefaultLanguage) ? defaultLanguage : LanguageManager.Instance.GetDeviceCultureIfSupported().languageCode;
                 // Keeps only the primary subtag, e.g. "pt-BR" becomes "pt". Split always returns
                 // at least one element, so index 0 exists even without a dash.
-                string primaryLanguage = getSystemLanguage.Split('-')[0];
+                string primaryLanguage = languageCode.Split('-')[0];
                 // Chinese codes are kept whole, e.g. "zh-CN", because the array lists the two
                 // Chinese variants under full codes and a bare "zh" would match neither.
                 if (primaryLanguage != "zh")
                 {
-                    getSystemLanguage = primaryLanguage;
+                    languageCode = primaryLanguage;
                 }
-                string availableLanguagePair = string.Empty;
+                string languageKey = string.Empty;
                 // Keys are unique, so at most one entry matches. The loop does not stop early, and
                 // if keys were duplicated the last match would win.
                 foreach (KeyValuePair<string, string> availableLanguage in availableLanguages)
                 {
-                    if (availableLanguage.Key == getSystemLanguage)
+                    if (availableLanguage.Key == languageCode)
                     {
-                        availableLanguagePair = availableLanguage.Key;
+                        languageKey = availableLanguage.Key;
                     }
                 }
 
                 // No match, including a bare "zh" or an unlisted code, falls back to English.
-                if (availableLanguagePair == string.Empty)
+                if (languageKey == string.Empty)
                 {
                     Debug.Log("Language not supported. Switching to english.");
-                    availableLanguagePair = "en";
+                    languageKey = "en";
                 }
 
                 // The pair is rebuilt from the key and the looked-up name. Because pairs compare
                 // by value, it still equals the array entry, so ChangeLanguage can find its index.
-                currentPair = new KeyValuePair<string, string>(availableLanguagePair, availableLanguages.Where(al => al.Key == availableLanguagePair).FirstOrDefault().Value);
-                LanguageManager.Instance.ChangeLanguage(availableLanguagePair);
+                currentPair = new KeyValuePair<string, string>(languageKey, availableLanguages.Where(al => al.Key == languageKey).FirstOrDefault().Value);
+                LanguageManager.Instance.ChangeLanguage(languageKey);
             }
         }
         catch
@@ -528,10 +528,10 @@ public class LanguageController : MonoBehaviour
     /// <summary>
     /// Applies a language by key. A null, empty or unknown key selects English.
     /// </summary>
-    public void SetLanguage(string custom)
+    public void SetLanguage(string languageKey)
     {
-        // The empty check comes first, but both checks use ==, so a null custom does not throw.
-        if (custom == string.Empty || custom == null)
+        // The empty check comes first, but both checks use ==, so a null languageKey does not throw.
+        if (languageKey == string.Empty || languageKey == null)
         {
             currentPair = availableLanguages[0];
         }
@@ -539,7 +539,7 @@ public class LanguageController : MonoBehaviour
         {
             // An unknown key makes FirstOrDefault return the default pair, whose key is null,
             // which the next check catches.
-            currentPair = availableLanguages.Where(al => al.Key == custom).FirstOrDefault();
+            currentPair = availableLanguages.Where(al => al.Key == languageKey).FirstOrDefault();
             if (currentPair.Key == string.Empty || currentPair.Key == null)
             {
                 currentPair = availableLanguages[0];
@@ -618,7 +618,7 @@ public class LanguageController : MonoBehaviour
         INGAME_YOU_EARNED_WHILE_GONE = thisLanguageManager.GetTextValue("Ingame.YouEarnedWhileGone");
         INGAME_HERES_YOUR_REWARD = thisLanguageManager.GetTextValue("Ingame.HeresYourReward");
         INGAME_AD_REWARD = thisLanguageManager.GetTextValue("Ingame.AdReward");
-        INGAME_ITS_ANOHTER_DAY = thisLanguageManager.GetTextValue("Ingame.ItsAnotherDay");
+        INGAME_ITS_ANOTHER_DAY = thisLanguageManager.GetTextValue("Ingame.ItsAnotherDay");
         INGAME_BUY_OFFER_1 = thisLanguageManager.GetTextValue("Ingame.BuyOffer1");
         // A separate key from Ingame.BuyOffer1, so both texts exist side by side.
         INGAME_BUY_OFFER_1_NEW = thisLanguageManager.GetTextValue("Ingame.BuyOffer1NEW");
@@ -635,9 +635,9 @@ public class LanguageController : MonoBehaviour
         INGAME_ARE_YOU_SURE = thisLanguageManager.GetTextValue("Ingame.AreYouSure");
         INGAME_ARE_YOU_SURE_TO_RESET = thisLanguageManager.GetTextValue("Ingame.AreYouSureToReset");
         INGAME_ARE_YOU_SURE_TO_RESET_NO_BONUS = thisLanguageManager.GetTextValue("Ingame.AreYouSureToResetNoBonus");
-        // Loads "GiveMeBonus" into the field spelled INGAME_GIVE_ME_BONS. Callers read the field
+        // Loads "GiveMeBonus" into the field spelled INGAME_GIVE_ME_BONUS. Callers read the field
         // name as it stands.
-        INGAME_GIVE_ME_BONS = thisLanguageManager.GetTextValue("Ingame.GiveMeBonus");
+        INGAME_GIVE_ME_BONUS = thisLanguageManager.GetTextValue("Ingame.GiveMeBonus");
         INGAME_RESEARCH_POINTS = thisLanguageManager.GetTextValue("Ingame.ResearchPoints");
         INGAME_MONEY = thisLanguageManager.GetTextValue("Ingame.Money");
         INGAME_DRIVE = thisLanguageManager.GetTextValue("Ingame.Drive");
@@ -672,7 +672,7 @@ public class LanguageController : MonoBehaviour
         SHOP_PANEL_GET_MONEY = thisLanguageManager.GetTextValue("ShopPanel.GetMoney");
 
         //MONEY OFFER PANEL
-        MONEY_OFFER_PANEL_AMMOUNT = thisLanguageManager.GetTextValue("MoneyOfferPanel.Ammount");
+        MONEY_OFFER_PANEL_AMOUNT = thisLanguageManager.GetTextValue("MoneyOfferPanel.Ammount");
 
         //NOTIFY
         NOTIFY_TITLE1 = thisLanguageManager.GetTextValue("Notify.Title1");

@@ -47,10 +47,10 @@ public class MoneyController : MonoBehaviour
 
         // This is a static event, so any building's level change reaches this instance and
         // refreshes all three rates.
-        Building.OnBuildingLevelChanged += new Building.OnBuildingLevelChangedEvent(OnBuildingLevelChanged1);
+        Building.OnBuildingLevelChanged += new Building.OnBuildingLevelChangedEvent(OnBuildingLevelChanged);
     }
 
-    private void OnBuildingLevelChanged1(Buildings building)
+    private void OnBuildingLevelChanged(Buildings building)
     {
         RecalculateRPPT();
         RecalculateRPPS();
@@ -128,17 +128,17 @@ public class MoneyController : MonoBehaviour
     }
 
     // Used for tapping play button during race
-    public void AddTapPoints(double ammount, bool rp)
+    public void AddTapPoints(double amount, bool rp)
     {
         if (rp)
         {
             // An amount of -1 means "use the current per-tap rate". The money branch has no such
             // shortcut.
-            researchPoints += ammount == -1 ? rppt : ammount;
+            researchPoints += amount == -1 ? rppt : amount;
         }
         else
         {
-            money += ammount;
+            money += amount;
         }
     }
 

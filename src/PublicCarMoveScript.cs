@@ -28,14 +28,14 @@ public class PublicCarMoveScript : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider other) {
-		var temp = other.GetComponent<PublicCarMoveScript> ();
+		var otherCar = other.GetComponent<PublicCarMoveScript> ();
 		// The car with higher x speed is slowed to match the other's.
-		if (temp.speed.x > speed.x) {
-			temp.slowDown = true;
-			temp.slowDownSpeed = speed;
+		if (otherCar.speed.x > speed.x) {
+			otherCar.slowDown = true;
+			otherCar.slowDownSpeed = speed;
 		} else {
 			slowDown = true;
-			slowDownSpeed = temp.speed;
+			slowDownSpeed = otherCar.speed;
 		}
 	}
 }

@@ -278,8 +278,8 @@ public class SaveController : MonoBehaviour
                 {
                     // This uses GameDevWare Json because JsonUtility cannot serialize a
                     // Dictionary.
-                    string souceAsString = Json.SerializeToString<Dictionary<float, float>>(GameController.Instance.ghostCarPositions);
-                    PlayerPrefs.SetString("record".EncryptDecrypt(), souceAsString.EncryptDecrypt());
+                    string recordJson = Json.SerializeToString<Dictionary<float, float>>(GameController.Instance.ghostCarPositions);
+                    PlayerPrefs.SetString("record".EncryptDecrypt(), recordJson.EncryptDecrypt());
                 }
             }
             catch { }
@@ -1001,7 +1001,7 @@ public class SaveController : MonoBehaviour
         // Runs after CreateAllCarParts, so the total speed bonus covers every part level restored
         // above.
         Part.RecalculateTotalSpeedBonus();
-        StateController.Instance.CreateAllBuildigns();
+        StateController.Instance.CreateAllBuildings();
         //EVERYTHING ELSE
 
         SteamClickHandle.Instance.foundSteam = newGame ? false : sc.FoundSteam;
@@ -1154,13 +1154,13 @@ public class SaveController : MonoBehaviour
 
             // True once at least a full minute has passed since the save. A gap of 59 s gives
             // false.
-            bool goBackInTime = (DateTime.Now - savedTime).TotalMinutes >= 1;
+            bool showAmount = (DateTime.Now - savedTime).TotalMinutes >= 1;
 
             UIController.Instance.ShowEarnedPoints(
                 GameController.Instance.StartRPReward,
                 GameController.Instance.StartMoneyReward,
                 false,
-                goBackInTime);
+                showAmount);
             // Registers the RP value once per load, with true. Manual saves register it with
             // false.
             PluginsController.Instance.RegisterRPValue(true, StatsController.Instance.Stats.totalRPEarned, StatsController.Instance.Stats.totalMoneyEarned);

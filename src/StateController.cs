@@ -95,7 +95,7 @@ public class StateController : MonoBehaviour {
     /// <summary>
     /// Also shows each building's model for its loaded level.
     /// </summary>
-    public void CreateAllBuildigns() {
+    public void CreateAllBuildings() {
         AllBuildings = new List<Building> { Garage, PaintGarage, Dyno, WindTunnel, Office };
         foreach (Building building in AllBuildings)
             BuildingModelController.Instance.ChangeModel(building, true);

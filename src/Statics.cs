@@ -3,11 +3,11 @@ using UnityEngine;
 public class Statics {
 
     /// <summary>
-    /// Quintic ease-in: t is divided by duration b, c is the start and d the change, so t = b
-    /// returns c + d.
+    /// Quintic ease-in from start by change over duration, so time = duration returns
+    /// start + change.
     /// </summary>
-    public static Vector3 Ease_In_Quintic(float t, float b, Vector3 c, Vector3 d) {
-        t /= b;
-        return d * t * t * t * t * t + c;
+    public static Vector3 Ease_In_Quintic(float time, float duration, Vector3 start, Vector3 change) {
+        time /= duration;
+        return change * time * time * time * time * time + start;
     }
 }
