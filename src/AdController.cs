@@ -178,10 +178,9 @@ public class AdController : MonoBehaviour, IRewardedVideoAdListener {
 		Time.timeScale = 1;
 		StartCoroutine (Mute(false));
 
-		double tmp = AdController.Instance.adReward;
 		// Clamps the double reward to the float range before sending it to analytics.
-		float tmpReward = tmp > (double) Single.MaxValue ? Single.MaxValue : (float) tmp;
-		PluginsController.Instance.RegisterCurrencyEvent (GameAnalyticsSDK.GAResourceFlowType.Source, "RP", tmpReward, "adReward", "offeredAd");
+		float reward = adReward > Single.MaxValue ? Single.MaxValue : (float) adReward;
+		PluginsController.Instance.RegisterCurrencyEvent (GameAnalyticsSDK.GAResourceFlowType.Source, "RP", reward, "adReward", "offeredAd");
 
 		GiveReward ();
 	}

@@ -10,15 +10,13 @@ public class ClickToShowUI : MonoBehaviour {
 
     private void OnTouch(GameObject g, Vector2 coordinates) {
         if (g == gameObject) {
-            UnityAction callback = delegate { };
-
             // Analytics takes a float, so larger rewards are capped at float.MaxValue.
             float value = GameController.Instance.everyDayBonusReward > float.MaxValue ? float.MaxValue : (float)GameController.Instance.everyDayBonusReward;
             PluginsController.Instance.RegisterCurrencyEvent(GameAnalyticsSDK.GAResourceFlowType.Source, "RP", value, "ingame", "everyDayReward");
 
             // The same callback serves both buttons, so the bonus popup shows whichever is
             // pressed.
-            callback = delegate {
+            UnityAction callback = delegate {
                 // Shows the daily reward scaled by the reset bonus at the screen centre.
                 UIController.Instance.PlusTexts.GetObject(new Vector2(Camera.main.pixelWidth / 2, Camera.main.pixelHeight / 2), GameController.Instance.everyDayBonusReward * GameController.Instance.resetBonus);
             };

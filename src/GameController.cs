@@ -156,9 +156,7 @@ public class GameController : MonoBehaviour
                 return 0;
             // Cost grows a little faster than the goal and the prize, by 1.94x per success.
             // Example: 2 successes in the first year give 3000 * 1.94^2, about 11291.
-            double cost = 3000 * YearMultiplier * Math.Pow(1.94f, noOfSuccessfulDrives);
-            
-            return cost;
+            return 3000 * YearMultiplier * Math.Pow(1.94f, noOfSuccessfulDrives);
         }
     }
     public double TutorialDrivePrize
@@ -553,8 +551,7 @@ public class GameController : MonoBehaviour
 			yield return null;
 		else
 		{
-			float wait = UnityEngine.Random.Range(minRateOfferWait, maxRateOfferWait);
-			yield return new WaitForSeconds(wait);
+			yield return new WaitForSeconds(UnityEngine.Random.Range(minRateOfferWait, maxRateOfferWait));
 			// The rate offer needs 10,000,000 total RP earned and must not appear during a drive.
 			while (StatsController.Instance.Stats.totalRPEarned < 10000000f || 
 					(gameState == GameState.Race || gameState == GameState.DriveToRace || gameState == GameState.CountdownToRace || gameState == GameState.DriveFromRace))

@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions; // Import for Regex functionality
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using DG.Tweening;

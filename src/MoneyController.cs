@@ -47,7 +47,7 @@ public class MoneyController : MonoBehaviour
 
         // This is a static event, so any building's level change reaches this instance and
         // refreshes all three rates.
-        Building.OnBuildingLevelChanged += new Building.OnBuildingLevelChangedEvent(OnBuildingLevelChanged);
+        Building.OnBuildingLevelChanged += OnBuildingLevelChanged;
     }
 
     private void OnBuildingLevelChanged(Buildings building)

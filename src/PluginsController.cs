@@ -138,7 +138,7 @@ public class PluginsController : MonoBehaviour
     {
         // The current CartType's name is sent as the cart type, so SetCartType should be called
         // before a purchase is logged.
-        GameAnalytics.NewBusinessEventGooglePlay(currency, cost, type, id, (CartType).ToString(), receipt, signature);
+        GameAnalytics.NewBusinessEventGooglePlay(currency, cost, type, id, this.CartType.ToString(), receipt, signature);
     }
 
     public void RegisterReset()

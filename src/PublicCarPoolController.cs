@@ -77,7 +77,7 @@ public class PublicCarPoolController : MonoBehaviour
         {
             // Prefabs are used in turn by index. For example, pool size 5 with 2 prefabs gives
             // 0,1,0,1,0. An empty prefabs array throws when poolSize is above zero.
-            GameObject obj = (GameObject)Instantiate(prefabs[i % (prefabs.Length)]);
+            GameObject obj = Instantiate(prefabs[i % (prefabs.Length)]);
 
             obj.transform.SetParent(parent.transform);
             obj.layer = 9;

@@ -38,8 +38,7 @@ public class StatsController : MonoBehaviour {
         Stats.timeSpentInGame += Time.deltaTime;
         sinceCounted += Time.deltaTime;
         if (sinceCounted >= 1f) {
-            float seconds = sinceCounted;
-            AddEarnings(perSecond => perSecond * seconds);
+            AddEarnings(perSecond => perSecond * sinceCounted);
             sinceCounted = 0;
         }
     }

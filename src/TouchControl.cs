@@ -62,13 +62,12 @@ public class TouchControl : MonoBehaviour
             return;
 
         Touch touch = Input.GetTouch(0);
-        RaycastHit hit;
         switch (touch.phase)
         {
             case TouchPhase.Began:
                 startPosition = touch.position;
                 moved = false;
-                startObject = ObjectAt(touch.position, out hit);
+                startObject = ObjectAt(touch.position, out _);
                 if (OnTouchStart != null)
                     OnTouchStart(startObject, touch.position);
                 break;
@@ -78,7 +77,7 @@ public class TouchControl : MonoBehaviour
                 if (!moved)
                     break;
                 // A move that started on an object drags it; one that started on nothing swipes.
-                Vector3 delta = new Vector3(touch.deltaPosition.x, touch.deltaPosition.y);
+                Vector3 delta = touch.deltaPosition;
                 if (startObject != null)
                 {
                     if (OnDrag != null)
@@ -138,7 +137,7 @@ public class TouchControl : MonoBehaviour
     /// </summary>
     private static GameObject ObjectAt(Vector2 position, out RaycastHit hit)
     {
-        Ray ray = Camera.main.ScreenPointToRay(new Vector3(position.x, position.y));
+        Ray ray = Camera.main.ScreenPointToRay(position);
         return Physics.Raycast(ray, out hit) ? hit.collider.gameObject : null;
     }
 }

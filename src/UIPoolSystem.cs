@@ -14,7 +14,7 @@ public class UIPoolSystem {
         _pool = new List<GameObject>();
 
         for(int i = 0; i < size; i ++) {
-            GameObject spawned = GameObject.Instantiate(prefab) as GameObject;
+            GameObject spawned = GameObject.Instantiate(prefab);
             // Objects start inactive under the parent with unit scale, since reparenting can carry
             // over the prefab scale.
             spawned.transform.SetParent(parent.transform);
