@@ -44,7 +44,7 @@ namespace UnityEngine
         {
             Quaternion r = transform.rotation;
             Vector3 d = position - transform.position;
-            float x = Vector3.Dot(d, r * new Vector3(1, 0, 0)), y = Vector3.Dot(d, r * new Vector3(0, 1, 0)), z = Vector3.Dot(d, r * new Vector3(0, 0, 1));
+            float x = Vector3.Dot(d, r * Vector3.right), y = Vector3.Dot(d, r * Vector3.up), z = Vector3.Dot(d, r * Vector3.forward);
             return new Vector3((x / (z * TanHalf * aspect) + 1f) * 0.5f * pixelWidth, (y / (z * TanHalf) + 1f) * 0.5f * pixelHeight, z);
         }
     }

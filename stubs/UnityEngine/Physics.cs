@@ -9,8 +9,8 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center = new Vector3(0, 0, 0);
-        public Vector3 size = new Vector3(1, 1, 1);
+        public Vector3 center = Vector3.zero;
+        public Vector3 size = Vector3.one;
     }
 
     public class Rigidbody : Component
@@ -54,10 +54,10 @@ namespace UnityEngine
         private static bool Hit(BoxCollider box, Ray ray, out float distance)
         {
             var t = box.transform;
-            Vector3 scale = new Vector3(1, 1, 1);
+            Vector3 scale = Vector3.one;
             for (var p = t; p != null; p = p.parent)
                 scale = new Vector3(scale.x * p.localScale.x, scale.y * p.localScale.y, scale.z * p.localScale.z);
-            Vector3[] axes = { t.rotation * new Vector3(1, 0, 0), t.rotation * new Vector3(0, 1, 0), t.rotation * new Vector3(0, 0, 1) };
+            Vector3[] axes = { t.rotation * Vector3.right, t.rotation * Vector3.up, t.rotation * Vector3.forward };
             float[] c = { box.center.x * scale.x, box.center.y * scale.y, box.center.z * scale.z };
             float[] half = { Abs(box.size.x * scale.x) / 2, Abs(box.size.y * scale.y) / 2, Abs(box.size.z * scale.z) / 2 };
             Vector3 rel = ray.origin - t.position;
