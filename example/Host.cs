@@ -75,7 +75,7 @@ public static class Host
         BoxCollider box = target.GetComponent<BoxCollider>();
         Vector3 point = box != null ? target.transform.TransformPoint(box.center) : target.transform.position;
         Vector3 screen = Camera.main.WorldToScreenPoint(point);
-        Vector2 at = new Vector2(screen.x, screen.y);
+        Vector2 at = screen;
         Touch(new Touch { fingerId = 0, position = at, phase = TouchPhase.Began });
         Touch(new Touch { fingerId = 0, position = at, phase = TouchPhase.Ended });
     }
@@ -109,7 +109,7 @@ public static class Host
     /// <summary>
     /// "Type.Member" names a component by its type, or by the name of the object that holds it.
     /// </summary>
-    static Component Component(string owner, string member)
+    static Component FindComponent(string owner, string member)
     {
         Component byType = EngineHost.AllObjects.Where(g => g.activeInHierarchy)
             .SelectMany(g => g.GetComponents<Component>()).FirstOrDefault(c => c.GetType().Name == owner);
@@ -126,9 +126,9 @@ public static class Host
         string[] parts = args.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
         int dot = parts[0].LastIndexOf('.');
         string methodName = parts[0].Substring(dot + 1);
-        Component target = Component(parts[0].Substring(0, dot), methodName);
+        Component target = FindComponent(parts[0].Substring(0, dot), methodName);
         MethodInfo method = target.GetType().GetMethods().First(m => m.Name == methodName && m.GetParameters().Length == (parts.Length > 1 ? 1 : 0));
-        object[] values = parts.Length > 1 ? new[] { Convert(parts[1], method.GetParameters()[0].ParameterType) } : new object[0];
+        object[] values = parts.Length > 1 ? new[] { ParseArgument(parts[1], method.GetParameters()[0].ParameterType) } : new object[0];
         // A slider's call is the slider moved to that value.
         Slider slider = EngineHost.AllObjects.Select(g => g.GetComponent<Slider>()).FirstOrDefault(s => s != null && s.onValueChanged.Calls(target, methodName));
         if (slider != null)
@@ -138,18 +138,18 @@ public static class Host
         Frame();
     }
 
-    static object Convert(string text, Type type)
+    static object ParseArgument(string text, Type type)
     {
         if (type.IsEnum)
             return Enum.Parse(type, text, true);
-        return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+        return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
     }
 
     static void Press(string args)
     {
         int dot = args.LastIndexOf('.');
         string field = args.Substring(dot + 1);
-        Component owner = Component(args.Substring(0, dot), field);
+        Component owner = FindComponent(args.Substring(0, dot), field);
         Button button = (Button)owner.GetType().GetField(field).GetValue(owner);
         if (button.gameObject.activeInHierarchy && button.interactable)
             button.onClick.Invoke();

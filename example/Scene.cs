@@ -12,7 +12,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scene
 {
-    static readonly Vector3 Up = new Vector3(45, 0, 0);
+    static readonly Vector3 CameraTilt = new Vector3(45, 0, 0);
 
     /// <summary>
     /// Builds the scene under an inactive root, then switches it on, so that every object exists
@@ -27,7 +27,7 @@ public static class Scene
         prefabs.SetActive(false);
 
         GameObject cameraObject = Obj("Main Camera", root, new Vector3(0, 60, -60));
-        cameraObject.transform.rotation = Quaternion.Euler(Up);
+        cameraObject.transform.rotation = Quaternion.Euler(CameraTilt);
         cameraObject.AddComponent<Camera>();
         cameraObject.AddComponent<UnityStandardAssets.ImageEffects.Twirl>();
         CameraMoveController cameraMove = cameraObject.AddComponent<CameraMoveController>();
@@ -90,7 +90,7 @@ public static class Scene
         game.raceLights.AddComponent<RaceLightsEventHandle>();
         game.raceLights.AddComponent<Countdown>();
         game.raceCameraPosition = new Vector3(60, 40, -80);
-        game.raceCameraRotation = Up;
+        game.raceCameraRotation = CameraTilt;
         game.rollers = Models(buildings[Buildings.Dyno], "roller", 2);
         game.newRecordText = Label("newRecordText", root, "NEW RECORD!", false);
         game.everyDayBonus = Obj("everyDayBonus", root, new Vector3(-10, 0, -15), false);
@@ -118,18 +118,18 @@ public static class Scene
         Fill(quest, quest.questWidget);
 
         UIController ui = Controller<UIController>(root);
-        GameObject ugo = ui.gameObject;
+        GameObject uiObject = ui.gameObject;
         ui.PlusTextPrefab = Obj("PlusText", prefabs);
         ui.PlusTextPrefab.AddComponent<Text>();
         ui.PlusTextPrefab.AddComponent<PlusTextScript>();
         Fill(ui.PlusTextPrefab.GetComponent<PlusTextScript>(), ui.PlusTextPrefab);
-        ui.PlusTextParent = Obj("PlusTexts", ugo);
-        ui.GaragePanel = Obj("GaragePanel", ugo, null, false);
-        ui.PaintPanel = Obj("PaintPanel", ugo, null, false);
-        ui.DynoPanel = Obj("DynoPanel", ugo, null, false);
-        ui.AeroPanel = Obj("AeroPanel", ugo, null, false);
-        ui.OfficePanel = Obj("OfficePanel", ugo, null, false);
-        ui.ShopPanel = Obj("ShopPanel", ugo, null, false);
+        ui.PlusTextParent = Obj("PlusTexts", uiObject);
+        ui.GaragePanel = Obj("GaragePanel", uiObject, null, false);
+        ui.PaintPanel = Obj("PaintPanel", uiObject, null, false);
+        ui.DynoPanel = Obj("DynoPanel", uiObject, null, false);
+        ui.AeroPanel = Obj("AeroPanel", uiObject, null, false);
+        ui.OfficePanel = Obj("OfficePanel", uiObject, null, false);
+        ui.ShopPanel = Obj("ShopPanel", uiObject, null, false);
         ui.partEntries = Entries("Part", ui.GaragePanel, 19);
         ui.peopleEntries = Entries("Person", ui.OfficePanel, 36);
         ui.sponsorEntries = Entries("Sponsor", ui.OfficePanel, 20);
@@ -137,20 +137,20 @@ public static class Scene
         GameObject[] buildingPanels = { ui.GaragePanel, ui.PaintPanel, ui.DynoPanel, ui.AeroPanel, ui.OfficePanel };
         ui.buildingEntries = buildingPanels.Select(panel => Label(panel.name.Replace("Panel", ""), panel, "")).Select(g => g.GetComponent<Text>()).ToArray();
         ui.StatsText = Label("StatsText", ui.DynoPanel, "").GetComponent<Text>();
-        ui.AdOfferPanel = Obj("AdOfferPanel", ugo, null, false);
-        ui.BuyOfferPanel = Obj("BuyOfferPanel", ugo, null, false);
-        ui.RateOfferPanel = Obj("RateOfferPanel", ugo, null, false);
-        ui.ResetBonusOfferPanel = Obj("ResetBonusOfferPanel", ugo, null, false);
-        ui.DriveOfferPanel = Obj("DriveOfferPanel", ugo, null, false);
-        ui.DrivePanel = Obj("DrivePanel", ugo, null, false);
+        ui.AdOfferPanel = Obj("AdOfferPanel", uiObject, null, false);
+        ui.BuyOfferPanel = Obj("BuyOfferPanel", uiObject, null, false);
+        ui.RateOfferPanel = Obj("RateOfferPanel", uiObject, null, false);
+        ui.ResetBonusOfferPanel = Obj("ResetBonusOfferPanel", uiObject, null, false);
+        ui.DriveOfferPanel = Obj("DriveOfferPanel", uiObject, null, false);
+        ui.DrivePanel = Obj("DrivePanel", uiObject, null, false);
         Into(ui, ui.AdOfferPanel, "AdRewardText", "TicketsText");
         Into(ui, ui.RateOfferPanel, "RateOfferText");
         Into(ui, ui.ResetBonusOfferPanel, "ResetBonusText");
         Into(ui, ui.DriveOfferPanel, "DriveOfferText");
         Into(ui, ui.DrivePanel, "DriveScoreText", "DriveTimeText", "DrivePrizeText", "ProgressBarFill");
-        ui.DrivingHands = Label("DrivingHands", ugo, "TAP!", false);
-        ui.LoadingAdPanel = Label("LoadingAdPanel", ugo, "Loading...", false);
-        Fill(ui, ugo, "PaintUnlockText", "DynoUnlockText");
+        ui.DrivingHands = Label("DrivingHands", uiObject, "TAP!", false);
+        ui.LoadingAdPanel = Label("LoadingAdPanel", uiObject, "Loading...", false);
+        Fill(ui, uiObject, "PaintUnlockText", "DynoUnlockText");
 
         IAPController iap = Controller<IAPController>(root);
         iap.buyOfferWait = 120;
@@ -306,7 +306,7 @@ public static class Scene
 
     static bool IsEngineType(Type type)
     {
-        return (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) || typeof(UnityEngine.Object).IsAssignableFrom(type))
+        return typeof(UnityEngine.Object).IsAssignableFrom(type)
             && type.Namespace != null && (type.Namespace.StartsWith("UnityEngine") || type.Namespace.StartsWith("UnityStandardAssets"));
     }
 
@@ -321,7 +321,7 @@ public static class Scene
             g.AddComponent<MeshRenderer>();
             return g;
         }
-        return type == typeof(Transform) ? g.transform : (object)g.AddComponent(type);
+        return type == typeof(Transform) ? g.transform : g.AddComponent(type);
     }
 }
 
