@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The car, the player's touch and the race (issue 5): CarMoveController, TouchControl,
+/// The car, the player's touch and the race: CarMoveController, TouchControl,
 /// GameServicesController and the drive in GameController.
 /// </summary>
 public class DriveTests

@@ -6,7 +6,7 @@ public class TutorialTests
     const string Next = "press TutorialController.nextButton";
 
     static LanguageController L => LanguageController.Instance;
-    static TutorialController T => TutorialController.Instance;
+    static TutorialController Tutorial => TutorialController.Instance;
 
     static string[] Times(int n, string action) => Enumerable.Repeat(action, n).ToArray();
 
@@ -63,8 +63,8 @@ public class TutorialTests
         See(L.TUTORIAL_TUTORIAL_ENDED, Next);
 
         Assert.Null(Play.Shown("bodyText"));
-        Assert.False(T.showTutorial);
-        Assert.True(T.canClickUI && T.canMoveCamera && T.canShowAd && T.canDrive);
+        Assert.False(Tutorial.showTutorial);
+        Assert.True(Tutorial.canClickUI && Tutorial.canMoveCamera && Tutorial.canShowAd && Tutorial.canDrive);
     }
 
     [Fact]
@@ -80,7 +80,7 @@ public class TutorialTests
         Assert.Equal(L.TUTORIAL_YOU_EARNED, Play.Shown("bodyText"));
 
         // A step played outside raises the camera, and its text waits until the camera is up.
-        T.currentStep = TutorialSteps.GarageDescription;
+        Tutorial.currentStep = TutorialSteps.GarageDescription;
         Play.Do(Next);
         Assert.Null(Play.Shown("bodyText"));
         Play.Do("wait 1");
@@ -95,11 +95,11 @@ public class TutorialTests
         Play.Do(Next, "tap Garage", "wait 1", "tap Car", Next);
         MoneyController.Instance.researchPoints = 100000;
         Play.Do("wait 1");
-        Assert.Equal(TutorialSteps.BuyPart, T.currentStep);
+        Assert.Equal(TutorialSteps.BuyPart, Tutorial.currentStep);
 
         Play.Do("call UIController.BuyPart 0", "call UIController.BuyPart 0");
         Assert.Equal(2, StateController.Instance.FTires.Level);
-        Assert.Equal(TutorialSteps.ScrollToSeeParts, T.currentStep);
+        Assert.Equal(TutorialSteps.ScrollToSeeParts, Tutorial.currentStep);
         Assert.Equal(L.TUTORIAL_SCROLL_TO_SEE_PARTS, Play.Shown("bodyText"));
     }
 
@@ -109,7 +109,7 @@ public class TutorialTests
         string save = Play.NewSaveFolder();
         Play.Start(save);
         MoneyController m = MoneyController.Instance;
-        T.currentStep = TutorialSteps.UpgradeGarage;
+        Tutorial.currentStep = TutorialSteps.UpgradeGarage;
         Play.Do("wait 1");
         Assert.Equal(StateController.Instance.Garage.CurrentCost, m.researchPoints);
         m.researchPoints = 100;
@@ -120,7 +120,7 @@ public class TutorialTests
         m.researchPoints = StateController.Instance.Garage.CurrentCost;
         Play.Do(Times(20, "call UIController.BuyBuilding 0"));
         Play.Do("wait 1");
-        Assert.Equal(TutorialSteps.UpgradedGarage, T.currentStep);
+        Assert.Equal(TutorialSteps.UpgradedGarage, Tutorial.currentStep);
         Assert.Equal(StateController.Instance.Office.CurrentCost, m.researchPoints);
         m.researchPoints = 0;
         Play.Do("pause");
@@ -144,7 +144,7 @@ public class TutorialTests
         Play.Do("press ModalPanelController.OKButton", "tap Garage", "wait 1");
         Assert.Equal(L.TUTORIAL_CLICK_CAR, Play.Shown("bodyText"));
 
-        T.currentStep = TutorialSteps.Drive;
+        Tutorial.currentStep = TutorialSteps.Drive;
         Play.Do("pause");
         Play.Start(save);
         Assert.Equal(L.TUTORIAL_LETS_PICK_UP + " / " + L.TUTORIAL_OFFERED_DRIVE, Play.Shown("bodyText"));

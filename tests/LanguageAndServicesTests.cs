@@ -5,10 +5,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The jobs that go through the SDK stand-ins and the game's texts (issue 8), and the mended
-/// calls (issue 9).
+/// The game's texts, and the jobs that go through the SDK stand-ins: help panels, ads, reminders,
+/// the lap record, sounds, the daily reward and the building panels.
 /// </summary>
-public class LanguageAndMendTests
+public class LanguageAndServicesTests
 {
     [Fact]
     public void EveryHelpIconOpensItsPanelInEnglishWithThePartLevelsFilledIn()
