@@ -635,8 +635,6 @@ public class LanguageController : MonoBehaviour
         INGAME_ARE_YOU_SURE = thisLanguageManager.GetTextValue("Ingame.AreYouSure");
         INGAME_ARE_YOU_SURE_TO_RESET = thisLanguageManager.GetTextValue("Ingame.AreYouSureToReset");
         INGAME_ARE_YOU_SURE_TO_RESET_NO_BONUS = thisLanguageManager.GetTextValue("Ingame.AreYouSureToResetNoBonus");
-        // Loads "GiveMeBonus" into the field spelled INGAME_GIVE_ME_BONUS. Callers read the field
-        // name as it stands.
         INGAME_GIVE_ME_BONUS = thisLanguageManager.GetTextValue("Ingame.GiveMeBonus");
         INGAME_RESEARCH_POINTS = thisLanguageManager.GetTextValue("Ingame.ResearchPoints");
         INGAME_MONEY = thisLanguageManager.GetTextValue("Ingame.Money");
